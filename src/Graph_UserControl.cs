@@ -239,7 +239,8 @@ namespace DS10
             InitializeComponent();
             mGraphNo = graphNo;
 
-            DS10Constants.SetPrintChart(Prof);
+            if (graphNo == 0)
+                DS10Constants.SetPrintChart(Prof);
 
             statusStrip1.BackColor = DS10Constants.TAB1_COLOR;
             toolStripStatusLabel1.Text = string.Format(DS10.Properties.Resources.Graph_Msg1, 0, 0);
