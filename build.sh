@@ -8,6 +8,7 @@ cd "$(dirname "$0")"
 ds10_packages
 dotnet build tests/DS10.Tests -nologo -v q
 out=tests/DS10.Tests/bin/Debug/net48
+make -s -C stubs/native OUT="$PWD/$out"
 gcc -shared -fPIC -o "$out/libmodemlines.so" stubs/recorder/modemlines.c -ldl
 
 runner=${NUGET_PACKAGES:-$HOME/.nuget/packages}/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe
@@ -21,7 +22,7 @@ export HOME=$(mktemp -d)
 mkdir -p "$HOME/ixmetor/DS"
 export MONO_IOMAP=all
 set +e
-(cd "$out" && LD_PRELOAD="$PWD/libmodemlines.so" mono "$runner" DS10.Tests.dll -noshadow -parallel none -xml results.xml)
+(cd "$out" && LD_PRELOAD="$PWD/libmodemlines.so" mono "$runner" DS10.Tests.dll -noappdomain -parallel none -xml results.xml)
 rc=$?
 set -e
 python3 - "$out/results.xml" <<'PY'

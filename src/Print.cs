@@ -83,10 +83,9 @@ namespace DS10
 
             Rectangle page = e.MarginBounds;
             Font font = new Font(SystemFonts.DefaultFont.Name, 15, FontStyle.Bold, GraphicsUnit.Point);
-            Font font2 = new Font(SystemFonts.DefaultFont.Name, 25, FontStyle.Bold, GraphicsUnit.Point);
 
             // Title and logo
-            e.Graphics.DrawString("DS-10", font2, Brushes.Black, page.Left + 3, page.Top + 10);
+            e.Graphics.DrawString(Resources.Version, font, Brushes.Black, page.Left + 3, page.Top + 20);
             Bitmap bitmapLogo = new Bitmap(Resources.IxmetorLogo);
             e.Graphics.DrawImage(bitmapLogo, page.Right - 150, page.Top, 150, 50);
 

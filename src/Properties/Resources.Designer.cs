@@ -79,7 +79,7 @@ namespace DS10.Properties {
         }
         
         /// <summary>
-        ///   Looks up a localized string similar to Data reception was aborted..
+        ///   Looks up a localized string similar to Data reception stopped..
         /// </summary>
         internal static string COMM_DS10_MSG2 {
             get {
