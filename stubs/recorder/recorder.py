@@ -137,6 +137,8 @@ def main():
     tty.setraw(slave)
     slave_name = os.ttyname(slave)
     os.close(slave)
+    if os.path.islink(args.link):
+        os.remove(args.link)  # left by a stand-in that was killed
     os.symlink(slave_name, args.link)
     signal.signal(signal.SIGTERM, lambda signum, frame: sys.exit(0))
     signal.signal(signal.SIGINT, lambda signum, frame: sys.exit(0))
