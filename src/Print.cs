@@ -1,5 +1,6 @@
 using System;
 using System.Drawing;
+using System.Drawing.Drawing2D;
 using System.Drawing.Printing;
 using System.Windows.Forms;
 using System.Windows.Forms.DataVisualization.Charting;
@@ -73,6 +74,19 @@ namespace DS10
         }
 
         /// <summary>
+        /// Draws text in 15 point bold as outlines. A printer places outlines as it places the lines
+        /// and images, while its own text drawing lands enlarged and out of place under mono.
+        /// </summary>
+        private void DrawText(Graphics g, string text, float x, float y)
+        {
+            GraphicsPath path = new GraphicsPath();
+            // The page is laid out in hundredths of an inch, and a point is 1/72 inch.
+            path.AddString(text, SystemFonts.DefaultFont.FontFamily, (int)FontStyle.Bold, 15 * 100f / 72f, new PointF(x, y), StringFormat.GenericDefault);
+            g.FillPath(Brushes.Black, path);
+            path.Dispose();
+        }
+
+        /// <summary>
         /// データ印刷の際のPrintPage Event
         /// </summary>
         private void Print_PrintPage(object sender, PrintPageEventArgs e)
@@ -82,10 +96,10 @@ namespace DS10
             const int Margin_X2 = 280;
 
             Rectangle page = e.MarginBounds;
-            Font font = new Font(SystemFonts.DefaultFont.Name, 15, FontStyle.Bold, GraphicsUnit.Point);
+            e.Graphics.SmoothingMode = SmoothingMode.AntiAlias;
 
             // Title and logo
-            e.Graphics.DrawString(Resources.Version, font, Brushes.Black, page.Left + 3, page.Top + 20);
+            DrawText(e.Graphics, Resources.Version, page.Left + 3, page.Top + 20);
             Bitmap bitmapLogo = new Bitmap(Resources.IxmetorLogo);
             e.Graphics.DrawImage(bitmapLogo, page.Right - 150, page.Top, 150, 50);
 
@@ -112,8 +126,8 @@ namespace DS10
             e.Graphics.DrawLine(Pens.Black, xPos + Margin_X2, yPos, xPos + Margin_X2, yPos + Rectangle_Y * 8);
             e.Graphics.DrawLine(Pens.Black, xPos + Rectangle_X, yPos, xPos + Rectangle_X, yPos + Rectangle_Y * 8);
 
-            e.Graphics.DrawString(Resources.ItemT, font, Brushes.Black, xPos + 3, yPos + 5);
-            e.Graphics.DrawString(DateTime.Now.ToString(), font, Brushes.Black, xPos + Margin_X2 + 3, yPos + 5);
+            DrawText(e.Graphics, Resources.ItemT, xPos + 3, yPos + 5);
+            DrawText(e.Graphics, DateTime.Now.ToString(), xPos + Margin_X2 + 3, yPos + 5);
 
             string[] titles = { Resources.Item1, Resources.Item2, Resources.Item3, Resources.Item4, Resources.Item5, Resources.Item6, Resources.Item7 };
             // The run time has no unit, items 1 to 3 are temperatures and 4 to 6 times.
@@ -121,8 +135,8 @@ namespace DS10
             string[] values = DS10Constants.GetAnalyzeDataItem().Item;
             for (int i = 0; i < titles.Length; i++)
             {
-                e.Graphics.DrawString(titles[i], font, Brushes.Black, xPos + 3, yPos + Rectangle_Y * (i + 1) + 5);
-                e.Graphics.DrawString(values[i] + units[i], font, Brushes.Black, xPos + Margin_X2 + 3, yPos + Rectangle_Y * (i + 1) + 5);
+                DrawText(e.Graphics, titles[i], xPos + 3, yPos + Rectangle_Y * (i + 1) + 5);
+                DrawText(e.Graphics, values[i] + units[i], xPos + Margin_X2 + 3, yPos + Rectangle_Y * (i + 1) + 5);
             }
         }
     }

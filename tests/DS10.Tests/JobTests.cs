@@ -311,10 +311,13 @@ namespace DS10.Tests
             }
         }
 
-        /// <summary>The page a print preview shows, as an image.</summary>
-        public static Bitmap PreviewPage(Ui ui)
+        /// <summary>The page the print preview of a button shows, as an image.</summary>
+        public static Bitmap PreviewPage(Ui ui, string button)
         {
+            DS10Constants.SetPrintPreview(true);
+            ui.Click(button);
             PrintPreviewDialog preview = (PrintPreviewDialog)ui.Wait(f => f is PrintPreviewDialog);
+            DS10Constants.SetPrintPreview(false);
             Thread.Sleep(1000);
             Bitmap page = ui.Do(() =>
             {
@@ -324,6 +327,18 @@ namespace DS10.Tests
             });
             ui.Do(() => preview.Close());
             return page;
+        }
+
+        /// <summary>The jobs the printer has finished.</summary>
+        public static int PrintedJobs()
+        {
+            System.Diagnostics.ProcessStartInfo info = new System.Diagnostics.ProcessStartInfo("lpstat", "-W completed -o");
+            info.UseShellExecute = false;
+            info.RedirectStandardOutput = true;
+            System.Diagnostics.Process lpstat = System.Diagnostics.Process.Start(info);
+            string jobs = lpstat.StandardOutput.ReadToEnd();
+            lpstat.WaitForExit();
+            return jobs.Split('\n').Count(l => l.Length > 0);
         }
 
         /// <summary>How many pixels, of every other row and column, are near the colour.</summary>
@@ -354,13 +369,20 @@ namespace DS10.Tests
             using (Ui ui = new Ui())
             {
                 Load(ui, Ui.RecordedRun);
-                DS10Constants.SetPrintPreview(true);
-                ui.Click("buDataPrint");
-                Bitmap page = PreviewPage(ui);
-                DS10Constants.SetPrintPreview(false);
+                Bitmap page = PreviewPage(ui, "buDataPrint");
                 // The profile chart with its channels is on the page.
                 Assert.True(Count(page, Color.DarkSlateGray) > 1000);
                 Assert.True(Count(page, c => c.G > c.R + 100 && c.G > c.B + 100) > 10);
+
+                // Without the preview the page goes to the printer.
+                int jobs = PrintedJobs();
+                ui.Click("buDataPrint");
+                ui.PrintDialogOk();
+                for (int i = 0; i < 60 && PrintedJobs() == jobs; i++)
+                {
+                    Thread.Sleep(500);
+                }
+                Assert.Equal(jobs + 1, PrintedJobs());
             }
         }
 
@@ -373,10 +395,7 @@ namespace DS10.Tests
                 Assert.Equal(Resources.ErrorMessage2, ui.Message());
 
                 Load(ui, Ui.RecordedRun);
-                DS10Constants.SetPrintPreview(true);
-                ui.Click("buFormPrint");
-                Bitmap page = PreviewPage(ui);
-                DS10Constants.SetPrintPreview(false);
+                Bitmap page = PreviewPage(ui, "buFormPrint");
                 // The window's page colour and its graph are in the picture.
                 Assert.True(Count(page, DS10Constants.TAB1_COLOR) > 1000);
                 Assert.True(Count(page, Color.DarkSlateGray) > 1000);
