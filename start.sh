@@ -18,10 +18,21 @@ ds10_display
 ds10_printer
 mkdir -p "$HOME/ixmetor/DS"
 
-python3 -u stubs/recorder/recorder.py "${1:-stubs/recorder/run.txt}" &
+# The program searches the serial ports for the recorder, so it starts only once the stand-in
+# serves on /dev/ttyUSB0: the search must not reach the machine's own lines.
+log=$(mktemp)
+python3 -u stubs/recorder/recorder.py "${1:-stubs/recorder/run.txt}" > "$log" 2>&1 &
 recorder=$!
 trap 'kill $recorder 2>/dev/null' EXIT
-sleep 1
+until grep -q "^serving" "$log"; do
+    if ! kill -0 $recorder 2>/dev/null; then
+        cat "$log" >&2
+        echo "the recorder stand-in did not start (linking /dev/ttyUSB0 needs root)" >&2
+        exit 1
+    fi
+    sleep 0.2
+done
+cat "$log"
 
 export MONO_IOMAP=all
 LD_PRELOAD="$PWD/$out/libmodemlines.so" mono "$out/DS10.exe"
