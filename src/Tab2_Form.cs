@@ -6,13 +6,12 @@ using System.Windows.Forms;
 namespace DS10
 {
 	/// <summary>
-	/// Settings page: judgement values, graph settings and the judgement list, below the tab strip.
+	/// Settings page: judgement values and graph settings, below the tab strip.
 	/// </summary>
 	public class Tab2_Form : System.Windows.Forms.Form
 	{
 		private SetJudgmentValue_UserControl mCtrl;
 		private GraphSettings_UserControl mCtrl2;
-		private JudgeListView_UserControl mCtrl3;
 		private System.ComponentModel.IContainer components = null;
 
 		public Tab2_Form()
@@ -26,8 +25,7 @@ namespace DS10
 		}
 
 		/// <summary>
-		/// Layout comes before the child controls are initialised. The judgement list builds its
-		/// columns on Load, so this runs once the page has been shown.
+		/// Layout comes before the child controls are initialised; this runs once the page has been shown.
 		/// </summary>
 		public void InitUserCtrl()
 		{
@@ -36,7 +34,6 @@ namespace DS10
 			// Values read from a data file since the last visit show here.
 			mCtrl.UpDateListView();
 			mCtrl.UpdateListViewSize(mCtrl.Width - 20, mCtrl.Height);
-			mCtrl3.InitUserCtrl();
 		}
 
 		private void MakeUserCtrl()
@@ -46,9 +43,6 @@ namespace DS10
 
 			mCtrl2 = new GraphSettings_UserControl();
 			this.Controls.Add(mCtrl2);
-
-			mCtrl3 = new JudgeListView_UserControl();
-			this.Controls.Add(mCtrl3);
 		}
 
 		private void MoveCtrlPos()
@@ -66,12 +60,6 @@ namespace DS10
 			// graph settings
 			yPos += height + space;
 			mCtrl2.Bounds = new Rectangle(xPos, yPos, 300, 140);
-
-			// judgement list, right of the judgement values, to the width of the page
-			xPos += width + space;
-			yPos = DS10Constants.TAB_CTRL_HEIGHT + space;
-			width = this.ClientSize.Width - xPos - 10;
-			mCtrl3.Bounds = new Rectangle(xPos, yPos, width, height + space + 140);
 		}
 
 		/// <summary> 

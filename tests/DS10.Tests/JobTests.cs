@@ -467,6 +467,8 @@ namespace DS10.Tests
                 Tab2_Form tab2 = ui.Find<Tab2_Form>("Tab2_Form");
                 ui.Tab(Resources.TabCtrl_Tab2);
                 Assert.Equal(new[] { false, true }, ui.Do(() => new[] { tab1.Visible, tab2.Visible }));
+                // The settings page holds one judgement list (the values) and the graph settings.
+                Assert.Equal(new[] { "SetJudgmentValue_UserControl", "GraphSettings_UserControl" }, ui.Do(() => tab2.Controls.Cast<Control>().Select(c => c.Name).ToArray()));
                 ui.Tab(Resources.TabCtrl_Tab1);
                 Assert.Equal(new[] { true, false }, ui.Do(() => new[] { tab1.Visible, tab2.Visible }));
 
