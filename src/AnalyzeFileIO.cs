@@ -229,12 +229,10 @@ namespace DS10
         {
             String filePath = getDataFolderName(dbFolder) + ANALYZE_SET_TBL;
 
-            if (!readTbl(filePath, mAnalyzeTbl)) return false;
-
-            // An empty file still gives the table its header columns, so the table is replaced
-            // rather than cleared. Otherwise the retry after writing defaults would add the same
-            // column names again and fail.
-            if (mAnalyzeTbl.Rows.Count == 0)
+            // An empty file, or a read that fails part way, still gives the table its header
+            // columns, so the table is replaced rather than cleared. Otherwise the retry after
+            // writing defaults would add the same column names again and fail.
+            if (!readTbl(filePath, mAnalyzeTbl) || mAnalyzeTbl.Rows.Count == 0)
             {
                 mAnalyzeTbl.Clear();
                 mAnalyzeTbl.Dispose();
@@ -317,6 +315,7 @@ namespace DS10
                 {
                     sw.Close();
                 }
+                return;
             }
             sw.WriteLine(sHeader);
 
@@ -692,59 +691,61 @@ namespace DS10
         public void ReadCSV(DataTable dt, bool hasHeader, string fileName, string separator, bool quote)
         {        
             // csv read "UTF8"
-            TextFieldParser parser = new TextFieldParser(fileName, Encoding.UTF8);
-            // separator
-            parser.TextFieldType = FieldType.Delimited;
-            parser.SetDelimiters(separator);
-            // enclosure char " "
-            parser.HasFieldsEnclosedInQuotes = quote;
-            // read end
-            if (parser.EndOfData)
+            using (TextFieldParser parser = new TextFieldParser(fileName, Encoding.UTF8))
             {
-                return;
-            }
-            // read first recode
-            string[] fields = parser.ReadFields();
-            // Column names come from the header text. DataColumn defaults to the string type, so
-            // every value is stored as text.
-            int cols = fields.Length;
-            if (hasHeader)
-            {
-                // read column header
-                for (int i = 0; i < cols; i++)
+                // separator
+                parser.TextFieldType = FieldType.Delimited;
+                parser.SetDelimiters(separator);
+                // enclosure char " "
+                parser.HasFieldsEnclosedInQuotes = quote;
+                // read end
+                if (parser.EndOfData)
                 {
-                    // adding column
-                    dt.Columns.Add(new DataColumn(fields[i]));
+                    return;
                 }
-            }
-            else
-            {
-                // making column header colum1 .... columN
-                for (int i = 0; i < cols; i++)
+                // read first recode
+                string[] fields = parser.ReadFields();
+                // Column names come from the header text. DataColumn defaults to the string type, so
+                // every value is stored as text.
+                int cols = fields.Length;
+                if (hasHeader)
                 {
-                    dt.Columns.Add(new DataColumn());
+                    // read column header
+                    for (int i = 0; i < cols; i++)
+                    {
+                        // adding column
+                        dt.Columns.Add(new DataColumn(fields[i]));
+                    }
                 }
-                // adding first recode
-                DataRow addedRow = dt.NewRow();
-                for (int i = 0; i < cols; i++)
+                else
                 {
-                    addedRow[i] = fields[i];
+                    // making column header colum1 .... columN
+                    for (int i = 0; i < cols; i++)
+                    {
+                        dt.Columns.Add(new DataColumn());
+                    }
+                    // adding first recode
+                    DataRow addedRow = dt.NewRow();
+                    for (int i = 0; i < cols; i++)
+                    {
+                        addedRow[i] = fields[i];
+                    }
+                    // add row to table    
+                    dt.Rows.Add(addedRow);
                 }
-                // add row to table    
-                dt.Rows.Add(addedRow);
-            }
-            // adding recode while Eof    
-            while (!parser.EndOfData)
-            {
-                // Each later record must have at least as many fields as the header, or indexing
-                // throws and readTbl reports the error. Extra fields are dropped.
-                fields = parser.ReadFields();
-                DataRow addedRow = dt.NewRow();
-                for (int i = 0; i < dt.Columns.Count; i++)
+                // adding recode while Eof    
+                while (!parser.EndOfData)
                 {
-                    addedRow[i] = fields[i];
+                    // Each later record must have at least as many fields as the header, or indexing
+                    // throws and readTbl reports the error. Extra fields are dropped.
+                    fields = parser.ReadFields();
+                    DataRow addedRow = dt.NewRow();
+                    for (int i = 0; i < dt.Columns.Count; i++)
+                    {
+                        addedRow[i] = fields[i];
+                    }
+                    dt.Rows.Add(addedRow);
                 }
-                dt.Rows.Add(addedRow);
             }
         }
 
@@ -868,11 +869,9 @@ namespace DS10
         {
             String filePath = getDataFolderName(dbFolder) + OVEN_SET_TBL;
 
-            if (!readTbl(filePath, mOvenTbl)) return false;
-
             // Replacing the table drops the columns already added, for the same reason as the
             // analyze table, so the read after writing defaults can add them again.
-            if (mOvenTbl.Rows.Count == 0)
+            if (!readTbl(filePath, mOvenTbl) || mOvenTbl.Rows.Count == 0)
             {
                 mOvenTbl.Clear();
                 mOvenTbl.Dispose();
@@ -902,6 +901,7 @@ namespace DS10
                 {
                     sw.Close();
                 }
+                return;
             }
             sw.WriteLine(sHeader);
 
@@ -944,38 +944,37 @@ namespace DS10
         }
 
         /// <summary>
-        /// index must be an existing row, since the row is fetched before the branches. Indexes 0
-        /// to 5 get zone index + 1 and type 0, and 6 and 7 get zone 1 and type 1; any other index
-        /// changes nothing. Saving index 5 sets its type to 0, while the default file gives that
-        /// row type 1.
+        /// index must be an existing row, since the row is fetched before the branches. Every
+        /// index gets zone index + 1, indexes 0 to 4 type 0 and 5 and 6 type 1, as in the default
+        /// file; any other index changes nothing.
         /// </summary>
         public void setTempFormOvenSetTbl_WhereIndex(int index, string data)
         {
             DataRow dataRow = mOvenTbl.Rows[index];
 
-            if (0 <= index && index <= 5)
+            if (0 <= index && index <= 4)
             {
                 dataRow[(int)OVEN_SET_TBL_POS.Temperature] = data;
                 dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
                 dataRow[(int)OVEN_SET_TBL_POS.Type] = "0";
             }
+            else if (5 == index)
+            {
+                dataRow[(int)OVEN_SET_TBL_POS.Temperature] = data;
+                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
+                dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
+            }
             else if (6 == index)
             {
                 dataRow[(int)OVEN_SET_TBL_POS.Temperature] = data;
-                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = 1;
-                dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
-            }
-            else if (7 == index)
-            {
-                dataRow[(int)OVEN_SET_TBL_POS.Temperature] = data;
-                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = 1;
+                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
                 dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
             }
             mOvenTbl.AcceptChanges();
         }
 
         /// <summary>
-        /// Length is written for any index first. For 6 and 7 it is then reset to "0", so those
+        /// Length is written for any index first. For 5 and 6 it is then reset to "0", so those
         /// rows always keep length 0.
         /// </summary>
         public void setLengthFormOvenSetTbl_WhereIndex(int index, string data)
@@ -984,22 +983,22 @@ namespace DS10
 
             dataRow[(int)OVEN_SET_TBL_POS.Length] = data;
 
-            if (0 <= index && index <= 5)
+            if (0 <= index && index <= 4)
             {
                 dataRow[(int)OVEN_SET_TBL_POS.Length] = data;
                 dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
                 dataRow[(int)OVEN_SET_TBL_POS.Type] = "0";
             }
+            else if (5 == index)
+            {
+                dataRow[(int)OVEN_SET_TBL_POS.Length] = "0";
+                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
+                dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
+            }
             else if (6 == index)
             {
                 dataRow[(int)OVEN_SET_TBL_POS.Length] = "0";
-                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = 1;
-                dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
-            }
-            else if (7 == index)
-            {
-                dataRow[(int)OVEN_SET_TBL_POS.Length] = "0";
-                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = 1;
+                dataRow[(int)OVEN_SET_TBL_POS.ZoneNumber] = (index + 1).ToString();
                 dataRow[(int)OVEN_SET_TBL_POS.Type] = "1";
             }
 
@@ -1180,11 +1179,9 @@ namespace DS10
         {
             String filePath = getDataFolderName(dbFolder) + REFLOW_SET_TBL;
 
-            if (!readTbl(filePath, mReflowTbl)) return false;
-
             // Replaced rather than cleared so the columns from this read are gone before the retry
             // adds them again.
-            if (mReflowTbl.Rows.Count == 0)
+            if (!readTbl(filePath, mReflowTbl) || mReflowTbl.Rows.Count == 0)
             {
                 mReflowTbl.Clear();
                 mReflowTbl.Dispose();
@@ -1214,6 +1211,7 @@ namespace DS10
                 {
                     sw.Close();
                 }
+                return;
             }
             sw.WriteLine(sHeader);
 

@@ -54,95 +54,96 @@ namespace DS10
             string line = string.Empty;     //行読込み用
 
             // Uses the same code page as SaveMeasureFile so saved files read back unchanged.
-            StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding("IBM437"));
-
-            //file ver
-            if ((line = sr.ReadLine()) == null)
+            using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding("IBM437")))
             {
-                return false;
-            }
+                //file ver
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            // getFileVer returns 0 for a non-numeric line, so such files are rejected here.
-            if (getFileVer(line) <= 0)
-            {
-                MessageBox.Show(DS10.Properties.Resources.ErrorMessage4);
-                sr.Close();
-                return false;
-            }
-            //logging interval
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                // getFileVer returns 0 for a non-numeric line, so such files are rejected here.
+                if (getFileVer(line) <= 0)
+                {
+                    MessageBox.Show(DS10.Properties.Resources.ErrorMessage4);
+                    sr.Close();
+                    return false;
+                }
+                //logging interval
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            DS10Constants.SetSamplingTime_DualGraph(int.Parse(line));
+                DS10Constants.SetSamplingTime_DualGraph(int.Parse(line));
 
-            //記録回数
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                //記録回数
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            int count = int.Parse(line);
-            DS10Constants.SetRcvDataSize_DualGraph(count);
+                int count = int.Parse(line);
+                DS10Constants.SetRcvDataSize_DualGraph(count);
 
-            // Skips the blank fourth line.
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                // Skips the blank fourth line.
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            string[] strArray = line.Split(',');
-            int arraySize = strArray.Length;
+                string[] strArray = line.Split(',');
+                int arraySize = strArray.Length;
 
-            // The same array is then passed to CheckDecimalPoint, which rewrites it in place, so
-            // the stored item list sees the rewrite.
-            DS10Constants.GetAnalyzeDataItem2().Item = strArray;
+                // The same array is then passed to CheckDecimalPoint, which rewrites it in place, so
+                // the stored item list sees the rewrite.
+                DS10Constants.GetAnalyzeDataItem2().Item = strArray;
 
-            if (!DS10Constants.IsDecimalPoint())
-            {
-                CheckDecimalPoint(strArray);
-            }
-            //no data
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
-
-            // Cleared first, so slots after an early blank row stay cleared instead of holding the
-            // previous set.
-            DS10Constants.ClearRcvBuff_DualGraph();//Receive Buffer
-
-            ushort[,] rcvBuff = DS10Constants.GetRcvBuff_DualGraph();
-
-            for (int i = 0; i < count; i++)
-            {
+                if (!DS10Constants.IsDecimalPoint())
+                {
+                    CheckDecimalPoint(strArray);
+                }
                 //no data
                 if ((line = sr.ReadLine()) == null)
                 {
                     return false;
                 }
-                //size 0
-                if (line.Length <= 0)
+
+                // Cleared first, so slots after an early blank row stay cleared instead of holding the
+                // previous set.
+                DS10Constants.ClearRcvBuff_DualGraph();//Receive Buffer
+
+                ushort[,] rcvBuff = DS10Constants.GetRcvBuff_DualGraph();
+
+                for (int i = 0; i < count; i++)
                 {
-                    break;
+                    //no data
+                    if ((line = sr.ReadLine()) == null)
+                    {
+                        return false;
+                    }
+                    //size 0
+                    if (line.Length <= 0)
+                    {
+                        break;
+                    }
+                    string[] wLine = line.Split(',');
+
+                    // The time column is ignored. Values are kept as tenths: "12.5" becomes 125.
+                    rcvBuff[0, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH1]) * 10);
+                    rcvBuff[1, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH2]) * 10);
+                    rcvBuff[2, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH3]) * 10);
                 }
-                string[] wLine = line.Split(',');
 
-                // The time column is ignored. Values are kept as tenths: "12.5" becomes 125.
-                rcvBuff[0, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH1]) * 10);
-                rcvBuff[1, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH2]) * 10);
-                rcvBuff[2, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH3]) * 10);
+                sr.Close();
+
+                return true;
             }
-
-            sr.Close();
-
-            return true;
         }
 
         /// <summary>
@@ -245,93 +246,97 @@ namespace DS10
             }
 
             string line = string.Empty;     //行読込み用
-            StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding("IBM437"));
-
-            //file ver
-            if ((line = sr.ReadLine()) == null)
+            using (StreamReader sr = new StreamReader(fileName, Encoding.GetEncoding("IBM437")))
             {
-                return false;
-            }
+                //file ver
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            int fileVer = getFileVer(line);
-            if (fileVer <= 0)
-            {
-                MessageBox.Show(DS10.Properties.Resources.ErrorMessage4);
-                sr.Close();
-                return false;
-            }
-            //logging interval
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                int fileVer = getFileVer(line);
+                if (fileVer <= 0)
+                {
+                    MessageBox.Show(DS10.Properties.Resources.ErrorMessage4);
+                    sr.Close();
+                    return false;
+                }
+                //logging interval
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            DS10Constants.SetSamplingTime(int.Parse(line));
+                DS10Constants.SetSamplingTime(int.Parse(line));
 
-            //記録回数
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                //記録回数
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            int count = int.Parse(line);
-            DS10Constants.SetRcvDataSize(count);
+                int count = int.Parse(line);
+                DS10Constants.SetRcvDataSize(count);
 
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
+                if ((line = sr.ReadLine()) == null)
+                {
+                    return false;
+                }
 
-            string[] strArray = line.Split(',');
+                string[] strArray = line.Split(',');
 
-            AnalyzeDataItem item = DS10Constants.GetAnalyzeDataItem();
-            item.Item = strArray;
+                AnalyzeDataItem item = DS10Constants.GetAnalyzeDataItem();
+                item.Item = strArray;
 
-            if (!DS10Constants.IsDecimalPoint())
-            {
-                CheckDecimalPoint(strArray);
-            }
-            //no data
-            if ((line = sr.ReadLine()) == null)
-            {
-                return false;
-            }
-
-            ushort[,] rcvBuff = DS10Constants.GetRcvBuff();
-
-            for (int i = 0; i < count; i++)
-            {
+                if (!DS10Constants.IsDecimalPoint())
+                {
+                    CheckDecimalPoint(strArray);
+                }
                 //no data
                 if ((line = sr.ReadLine()) == null)
                 {
                     return false;
                 }
-                //size 0
-                if (line.Length <= 0)
+
+                ushort[,] rcvBuff = DS10Constants.GetRcvBuff();
+                // Cleared first, as in the dual-graph read, so slots after an early blank row
+                // do not keep the previous file's values.
+                Array.Clear(rcvBuff, 0, rcvBuff.Length);
+
+                for (int i = 0; i < count; i++)
                 {
-                    break;
+                    //no data
+                    if ((line = sr.ReadLine()) == null)
+                    {
+                        return false;
+                    }
+                    //size 0
+                    if (line.Length <= 0)
+                    {
+                        break;
+                    }
+                    string[] wLine = line.Split(',');
+
+                    rcvBuff[0, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH1]) * 10);
+                    rcvBuff[1, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH2]) * 10);
+                    rcvBuff[2, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH3]) * 10);
                 }
-                string[] wLine = line.Split(',');
 
-                rcvBuff[0, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH1]) * 10);
-                rcvBuff[1, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH2]) * 10);
-                rcvBuff[2, i] = (ushort)(double.Parse(wLine[(int)MEASUREMENT_DATA_POS.CH3]) * 10);
+                sr.Close();
+
+                //解析データ項目 読込 (ver 2以降)
+                if (fileVer > 1 && !item.ReadFile(fileName))
+                {
+                    return false;
+                }
+
+                return true;
             }
-
-            sr.Close();
-
-            //解析データ項目 読込 (ver 2以降)
-            if (fileVer > 1 && !item.ReadFile(fileName))
-            {
-                return false;
-            }
-
-            return true;
         }
 
         /// <summary>

@@ -179,6 +179,7 @@ namespace DS10
             }
             g.DrawLine(myPen, mPoint.X, (int)ymax, mPoint.X, (int)ymin);
             g.DrawLine(myPen, (int)xmin, mPoint.Y, (int)xmax, mPoint.Y);
+            myPen.Dispose();
 
 
         }
@@ -232,6 +233,8 @@ namespace DS10
 
 
             graphics.DrawString(dispStr, font, solidBrush, pt);
+            font.Dispose();
+            solidBrush.Dispose();
         }
 
         public Graph_UserControl(int graphNo)
@@ -449,7 +452,7 @@ namespace DS10
 
             // Integer division gives whole seconds of log. With SampTime 100 there are 10 samples
             // per second, so 1250 samples give i = 125.
-            int i = pfdnum / (1000 / SampTime);
+            int i = pfdnum * SampTime / 1000;
             if (i < 60)
             {
                 Prof.ChartAreas[0].AxisX.Maximum = 60;
@@ -503,7 +506,7 @@ namespace DS10
 
                 // スクリーン座標を求める。
                 Point point = Cursor.Position;
-                Point point2 = this.PointToClient(point);
+                Point point2 = Prof.PointToClient(point);
                 Point point1 = new Point(point2.X, point2.Y);
                 // マウスポインタが指す位置にコンテクストメニューを表示する
                 contextMenuStrip1.Show(Prof, point1);

@@ -39,9 +39,8 @@ namespace DS10
             args.index = item.Index;
             args.subitem_index = subitem_index;
             args.Title = item.SubItems[0].Text;
-            // Escape reports this value, which is taken from column 1 whatever column is being
-            // edited.
-            args.data = item.SubItems[1].Text;
+            // Escape reports the cell's original text.
+            args.data = item.SubItems[subitem_index].Text;
 
             int x = 0;
             // The left edge is the sum of the widths of the columns before the edited one.

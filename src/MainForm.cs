@@ -265,6 +265,7 @@ namespace DS10
                 // ignored, and the default below applies.
                 RegistryKey rKey = Registry.CurrentUser.CreateSubKey(@"Software\Ixmetor\" + "DS-10");
                 mPortName = (string)rKey.GetValue("COM Port");
+                rKey.Close();
             }
             catch { }
             if (mPortName == null)//値が見つからないか、一度も保存されていない
@@ -310,6 +311,7 @@ namespace DS10
                 // mPortName holds the last name set by the load above, startCom in manual mode, or
                 // CommSearch.
                 rKey.SetValue("COM Port", mPortName);
+                rKey.Close();
             }
             catch { }
         }
@@ -396,6 +398,7 @@ namespace DS10
             {
                 if (!ReciveCommData2(sResult))
                 {
+                    port.Close();
                     return (false);
                 }
             }
@@ -509,11 +512,11 @@ namespace DS10
             // Run time is pfdnum (two more than the stored size) times SampTime in milliseconds,
             // shown as minutes:seconds.hundredths, with nSec computed just above. Example: pfdnum
             // 1234 and SampTime 100 give 123400 ms, so nSec is 2, nMin is 3 and nHSec is 40, shown
-            // as "2:03.40". Hundredths are not zero-padded, so 5 prints as ".5".
+            // as "2:03.40". Hundredths are zero-padded, so 5 prints as ".05".
             int nMin = (pfdnum  * SampTime - nSec * 60000) / 1000;
             int nHSec = ((pfdnum * SampTime) - (nSec * 60000) - (nMin * 1000)) / 10;
             string sTime;
-            sTime = nSec.ToString() + ":" + nMin.ToString("D2") + "." + nHSec.ToString();
+            sTime = nSec.ToString() + ":" + nMin.ToString("D2") + "." + nHSec.ToString("D2");
 
 
             // Slot 0 was filled with "0" by ReciveCommData or ReciveCommData2. The run time
@@ -627,85 +630,90 @@ namespace DS10
             string tmpstr = string.Empty;
             // Numbers are parsed with the thread culture, which ChangeLang sets to ja-JP, zh-CN or
             // en-US, all of which use '.' as the decimal point.
-            StreamReader streamIn = new StreamReader(of.FileName,Encoding.GetEncoding("IBM437") );
+            using (StreamReader streamIn = new StreamReader(of.FileName,Encoding.GetEncoding("IBM437") ))
+            {
  
-            // Number of data lines read.
-            // リードデータの行数リード
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-            // The first line must hold a positive count; it is not used beyond this check.
-            if (int.Parse(tmpstr) <= 0)
-            {
-                MessageBox.Show(Resources.ErrorMessage4);
-                streamIn.Close();
-                return;
-            }
+                // Number of data lines read.
+                // リードデータの行数リード
+                if ((tmpstr = streamIn.ReadLine()) == null)
+                {
+                    return;
+                }
+                // The first line must hold a positive count; it is not used beyond this check.
+                if (int.Parse(tmpstr) <= 0)
+                {
+                    MessageBox.Show(Resources.ErrorMessage4);
+                    streamIn.Close();
+                    return;
+                }
 
-            // Sampling time, line number of read-data read.
-            // サンプリングタイム、リードデータの行数のリード
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-            // The second line is the sampling time in milliseconds and the third the number of
-            // data rows. That row count must not exceed the 87040 columns of pfd.
-            SampTime = int.Parse(tmpstr);
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-            pfdnum = int.Parse(tmpstr);
+                // Sampling time, line number of read-data read.
+                // サンプリングタイム、リードデータの行数のリード
+                if ((tmpstr = streamIn.ReadLine()) == null)
+                {
+                    return;
+                }
+                // The second line is the sampling time in milliseconds and the third the number of
+                // data rows. That row count must not exceed the 87040 columns of pfd.
+                SampTime = int.Parse(tmpstr);
+                if ((tmpstr = streamIn.ReadLine()) == null)
+                {
+                    return;
+                }
+                pfdnum = int.Parse(tmpstr);
 
-            // Data list read
-            // データリストのリード
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-            // The fourth line is skipped. The fifth holds the seven summary values in list order,
-            // comma separated, and each is added as the second column of its row.
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-            string[] tmparray = tmpstr.Split(',');
-            for (int i = 0; i < 7; i++)
-            {
-                DataListView.Items[i].SubItems.Add(tmparray[i]);
-            }
+                // Data list read
+                // データリストのリード
+                if ((tmpstr = streamIn.ReadLine()) == null)
+                {
+                    return;
+                }
+                // The fourth line is skipped. The fifth holds the seven summary values in list order,
+                // comma separated, and each is added as the second column of its row.
+                if ((tmpstr = streamIn.ReadLine()) == null)
+                {
+                    return;
+                }
+                string[] tmparray = tmpstr.Split(',');
+                for (int i = 0; i < 7; i++)
+                {
+                    DataListView.Items[i].SubItems.Add(tmparray[i]);
+                }
 
-            // Reads the read address.
-            // リードアドレスのリード
-            if ((tmpstr = streamIn.ReadLine()) == null)
-            {
-                return;
-            }
-
-            // Read Data
-            // データのリード
-            for (int i = 0; i < pfdnum; i++)
-            {  
+                // Reads the read address.
+                // リードアドレスのリード
                 if ((tmpstr = streamIn.ReadLine()) == null)
                 {
                     return;
                 }
 
-                // A blank line ends the rows early.
-                if (tmpstr.Length <= 0)//Add
-                    break;
+                // Read Data
+                // データのリード
+                for (int i = 0; i < pfdnum; i++)
+                {  
+                    if ((tmpstr = streamIn.ReadLine()) == null)
+                    {
+                        return;
+                    }
 
-                string[] tmpary = tmpstr.Split(',');
-                // Each row is index, channel 1, channel 2, channel 3, with the index not read.
-                // Values are stored in tenths, so "23.5" becomes 235.
-                pfd[0, i] = (ushort)(double.Parse(tmpary[1])*10);
-                pfd[1, i] = (ushort)(double.Parse(tmpary[2])*10);
-                pfd[2, i] = (ushort)(double.Parse(tmpary[3])*10);
+                    // A blank line ends the rows early, and the rows before it are the count.
+                    if (tmpstr.Length <= 0)//Add
+                    {
+                        pfdnum = i;
+                        break;
+                    }
+
+                    string[] tmpary = tmpstr.Split(',');
+                    // Each row is index, channel 1, channel 2, channel 3, with the index not read.
+                    // Values are stored in tenths, so "23.5" becomes 235.
+                    pfd[0, i] = (ushort)(double.Parse(tmpary[1])*10);
+                    pfd[1, i] = (ushort)(double.Parse(tmpary[2])*10);
+                    pfd[2, i] = (ushort)(double.Parse(tmpary[3])*10);
+                }
+
+                // close the file.
+                streamIn.Close();
             }
-
-            // close the file.
-            streamIn.Close();
         }
         #endregion//ボタン
 
@@ -880,7 +888,9 @@ namespace DS10
             int inResultH = (int)((double)inResultW / (double)e.Graphics.VisibleClipBounds.Width * memoryImage.Size.Height);
 
             e.Graphics.DrawImage(memoryImage, Margin_X, 100, inResultW, inResultH);
-
+            font.Dispose();
+            font2.Dispose();
+            bitmapLogo.Dispose();
         }
 
         /// <summary>
@@ -1060,9 +1070,8 @@ namespace DS10
         private bool CommRead(SerialPort sp, ref byte[] Res, int offset, int num, int to)
         {
             // Polls every 10 ms until num bytes are buffered, then reads them into Res at offset.
-            // It returns false only when the port is closed or the wait passes the timeout in
-            // milliseconds. When the stop flag is set, the wait ends early, the read still runs
-            // and true is returned. Callers that must stop check the flag themselves.
+            // It returns false when the port is closed, the wait passes the timeout in
+            // milliseconds, or the stop flag is set while the bytes are still missing.
             if (!port.IsOpen)
             {
                 return (false);
@@ -1089,7 +1098,7 @@ namespace DS10
                 if (DS10Constants.IsCommPortStop())
                 {
                     // Readを終了する
-                    break;
+                    return (false);
                 }
 
             }

@@ -57,6 +57,25 @@ namespace DS10.Tests
             }
             Assert.Contains("X_MAX=300", File.ReadAllText(Ui.IniPath));
             Assert.Contains("1,Preheat,160.0,5.0,0,0", File.ReadAllText(Ui.TablePath("Analyze_SetTbl.csv")));
+
+            // A table with a short row: one error, then the defaults.
+            File.WriteAllText(Ui.TablePath("Analyze_SetTbl.csv"), "ID,Title,Value,Range,RangeType,Unit\n1,Preheat,160.0\n");
+            System.Collections.Generic.List<string> messages = new System.Collections.Generic.List<string>();
+            using (Ui ui = new Ui(messages))
+            {
+                Assert.Single(messages);
+                ui.Tab(Resources.TabCtrl_Tab2);
+                Assert.Equal("160.0", ui.Rows(ui.List("SetJudgmentValue_UserControl"))[0][1]);
+            }
+
+            // A table file that can't be written: the window still opens.
+            string oven = Ui.TablePath("Oven_SetTbl.csv");
+            File.Delete(oven);
+            Directory.CreateDirectory(oven);
+            using (Ui ui = new Ui())
+            {
+                Directory.Delete(oven);
+            }
         }
 
         [Fact]
@@ -107,7 +126,7 @@ namespace DS10.Tests
                 .Concat(Enumerable.Repeat(rows, 60).SelectMany(r => r)));
 
             using (Ui ui = new Ui())
-            using (new Recorder(longRun, 4))
+            using (Recorder recorder = new Recorder(longRun, 4))
             {
                 ui.Click("DataReceptionBt");
                 Form progress = ui.Wait(f => f is Form_CommProgress);
@@ -115,6 +134,14 @@ namespace DS10.Tests
                 ui.Do(() => ui.Find<Button>("button_Abort", progress).PerformClick());
                 Assert.Equal(Resources.COMM_DS10_MSG2, ui.Message());
                 Assert.Equal(1, ui.Rows(ui.List("MeasureListView_UserControl"))[1].Length);
+
+                // Abort while the recorder is silent: nothing has come when the reading stops.
+                recorder.Pause();
+                ui.Click("DataReceptionBt");
+                progress = ui.Wait(f => f is Form_CommProgress);
+                ui.Do(() => ui.Find<Button>("button_Abort", progress).PerformClick());
+                Assert.Equal(Resources.ErrorMessage5, ui.Message(DialogResult.OK, 10000));
+                Assert.Equal(Resources.COMM_DS10_MSG2, ui.Message());
             }
         }
 
@@ -131,6 +158,7 @@ namespace DS10.Tests
                 ui.Click("DataReceptionBt");
                 Assert.Equal(Resources.ErrorMessage2, ui.Message());
                 Assert.Equal(Resources.COMM_DS10_MSG2, ui.Message());
+                Assert.False(((System.IO.Ports.SerialPort)Ui.Field(ui.Form, "port")).IsOpen);
             }
         }
 
@@ -229,6 +257,16 @@ namespace DS10.Tests
                 ui.Do(() => Ui.Call(graph, "contextMenuStrip_SubMenu2Click", null, EventArgs.Empty));
                 Assert.Equal(new[] { 300.0, 350.0 }, ui.Do(() => new[] { x.Maximum, y.Maximum }));
                 DS10Constants.SetGraphAuto(true);
+
+                // Auto scale with samples two seconds apart: 343 rows are 686 s.
+                string slow = Temp("slow.txt");
+                string[] lines = File.ReadAllLines(Ui.RecordedRun);
+                lines[1] = "2000";
+                File.WriteAllLines(slow, lines);
+                ui.Click("DataLoad");
+                ui.Message(DialogResult.No);
+                ui.FileDialog(slow);
+                Assert.Equal(720.0, ui.Do(() => x.Maximum));
             }
         }
 

@@ -25,9 +25,16 @@ namespace DS10.Tests
             DS10Constants.SetCommNum(port);
         }
 
+        /// <summary>The recorder stops answering, as one switched off in mid-transfer.</summary>
+        public void Pause()
+        {
+            Process.Start("kill", "-STOP " + mProcess.Id).WaitForExit();
+        }
+
         public void Dispose()
         {
-            // TERM lets the stand-in remove its link.
+            // TERM lets the stand-in remove its link; CONT first wakes a paused one.
+            Process.Start("kill", "-CONT " + mProcess.Id).WaitForExit();
             Process.Start("kill", mProcess.Id.ToString()).WaitForExit();
             mProcess.WaitForExit(5000);
         }

@@ -74,6 +74,11 @@ namespace DS10.Tests
                 ComboBox combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
                 ui.Do(() => combo.SelectedIndex = DS10Constants.RENGE_TYPE_MAX);
                 Assert.Equal(new[] { "160.0", "0.0", Resources.RENGE_TYPE_MAX_STR }, ui.Rows(values)[0].Skip(1).ToArray());
+                // Escape keeps the row's type.
+                JobTests.ClickCell(ui, 0, 3);
+                combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
+                ui.Do(() => Ui.Call(combo, "OnKeyDown", new KeyEventArgs(Keys.Escape)));
+                Assert.Equal(Resources.RENGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
                 Assert.True(item.IsJudgement(0, "160.0"));
                 Assert.False(item.IsJudgement(0, "160.1"));
                 item.SetRangeType(0, "2");

@@ -25,7 +25,9 @@ namespace DS10.Tests
 
         private const BindingFlags ANY = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Static;
 
-        public Ui()
+        /// <param name="startMessages">When given, the message boxes of the start are answered with
+        /// OK and their texts added to it.</param>
+        public Ui(System.Collections.Generic.List<string> startMessages = null)
         {
             if (sPump == null)
             {
@@ -50,6 +52,24 @@ namespace DS10.Tests
             DS10Constants.IS_DUAL_GRAPH = false;
 
             ManualResetEvent shown = new ManualResetEvent(false);
+            Thread answer = new Thread(() =>
+            {
+                while (!shown.WaitOne(100))
+                {
+                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                    if (box != null)
+                    {
+                        startMessages.Add((string)box.Invoke(new Func<object>(() => Field(box, "msgbox_text"))));
+                        box.Invoke(new MethodInvoker(() => { box.DialogResult = DialogResult.OK; }));
+                        Thread.Sleep(200);
+                    }
+                }
+            });
+            answer.IsBackground = true;
+            if (startMessages != null)
+            {
+                answer.Start();
+            }
             sPump.Invoke(new MethodInvoker(() =>
             {
                 Form = new MainForm();
