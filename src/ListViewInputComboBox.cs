@@ -57,7 +57,8 @@ namespace DS10
             Left = x;
             Top = item.Position.Y - 1;
 
-            Text = DS10Constants.GetRangeTypeStr(item.SubItems[subitem_index].Text);
+            // The cell already shows the range type's label.
+            Text = item.SubItems[subitem_index].Text;
 
             LostFocus += new EventHandler(textbox_LostFocus);
             ImeMode = System.Windows.Forms.ImeMode.NoControl;

@@ -79,6 +79,11 @@ namespace DS10.Tests
                 combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
                 ui.Do(() => Ui.Call(combo, "OnKeyDown", new KeyEventArgs(Keys.Escape)));
                 Assert.Equal(Resources.RENGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
+                // The combo starts at the row's type, so leaving it keeps that type.
+                JobTests.ClickCell(ui, 0, 3);
+                combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
+                ui.Do(() => Ui.Call(combo, "OnLostFocus", EventArgs.Empty));
+                Assert.Equal(Resources.RENGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
                 Assert.True(item.IsJudgement(0, "160.0"));
                 Assert.False(item.IsJudgement(0, "160.1"));
                 item.SetRangeType(0, "2");
