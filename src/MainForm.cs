@@ -1168,9 +1168,9 @@ namespace DS10
             {
                 return (0);
             }
-            // The reply must be 9 bytes within 500 ms. A write failure, a timeout and a reported
-            // sampling time of 0 all return 0, and callers that test the result treat all three as
-            // no answer.
+            // The reply must be 9 bytes within 500 ms. A write failure, a timeout or Abort, and a
+            // reported sampling time of 0 all return 0, and callers that test the result treat all
+            // three as no answer.
             if (!CommRead(port, ref rBuf, 0, 9, 500))
             {
                 return (0);
