@@ -52,22 +52,21 @@ namespace DS10.Tests
             DS10Constants.IS_DUAL_GRAPH = false;
 
             ManualResetEvent shown = new ManualResetEvent(false);
-            Thread answer = new Thread(() =>
-            {
-                while (!shown.WaitOne(100))
-                {
-                    Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
-                    if (box != null)
-                    {
-                        startMessages.Add((string)box.Invoke(new Func<object>(() => Field(box, "msgbox_text"))));
-                        box.Invoke(new MethodInvoker(() => { box.DialogResult = DialogResult.OK; }));
-                        Thread.Sleep(200);
-                    }
-                }
-            });
-            answer.IsBackground = true;
             if (startMessages != null)
             {
+                // The window is not there yet to wait through, so the boxes are looked for directly.
+                Thread answer = new Thread(() =>
+                {
+                    while (!shown.WaitOne(100))
+                    {
+                        Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Visible && f.GetType().Name == "MessageBoxForm");
+                        if (box != null)
+                        {
+                            startMessages.Add(Answer(box, DialogResult.OK));
+                        }
+                    }
+                });
+                answer.IsBackground = true;
                 answer.Start();
             }
             sPump.Invoke(new MethodInvoker(() =>
@@ -169,7 +168,12 @@ namespace DS10.Tests
         /// <summary>Waits for a message box, closes it with the given answer and returns its text.</summary>
         public string Message(DialogResult answer = DialogResult.OK, int ms = 20000)
         {
-            Form box = Wait(f => f.GetType().Name == "MessageBoxForm", ms);
+            return Answer(Wait(f => f.GetType().Name == "MessageBoxForm", ms), answer);
+        }
+
+        /// <summary>Closes a message box with the given answer and returns its text.</summary>
+        private static string Answer(Form box, DialogResult answer)
+        {
             // A box shown from the reception's worker thread runs there, so it is answered there.
             string text = (string)box.Invoke(new Func<object>(() => Field(box, "msgbox_text")));
             box.Invoke(new MethodInvoker(() => { box.DialogResult = answer; }));
