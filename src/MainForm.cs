@@ -595,7 +595,7 @@ namespace DS10
 
             FileIO fileio = new FileIO();
             fileio.SaveMeasureFile(item, filename, ns, nSize, swk);
-        }//上位和訳済
+        }
 
         /// <summary>
         /// [DATA LOAD] ボタン Click Event
@@ -1108,7 +1108,7 @@ namespace DS10
 
         #endregion//COMポートの制御
 
-        #region 共通共通メソッド・相互に最適化する前に調整を行う。
+        #region 共通メソッド
         /// <summary>
         /// Converts a date and time into a string for a file name.
         /// 日時をファイル名用の文字列に変換する。
@@ -1117,7 +1117,7 @@ namespace DS10
         /// <returns>Date and time string</returns>
         public string DateTimeToString(DateTime dt)
         {
-            string st = string.Empty;   //74 追加
+            string st = string.Empty;
 
             // Tests the thread culture, which ChangeLang sets from the language setting. ja-JP
             // gives year, month, day, and other languages give month, day, year. The time part is
@@ -1134,7 +1134,7 @@ namespace DS10
 
             return (st);
         }
-        #endregion 共通共通メソッド
+        #endregion 共通メソッド
 
         #region コマンド
         /// <summary>
@@ -1187,7 +1187,7 @@ namespace DS10
             SampTime = DS10Constants.getStringToInt(str.Substring(4, 6));
             DS10Constants.SetSamplingTime(SampTime);
             return (SampTime);
-        }//上位和訳済
+        }
         #endregion コマンド
         #region 関数
 
@@ -1342,7 +1342,7 @@ namespace DS10
             {
                 Prof.ChartAreas[0].AxisY.Maximum = ((int)(MaxTemp / 50.0) + 1) * 50;
             }
-        }//上位和訳済
+        }
         #endregion 関数
 
         #region 追加 UserCtrl
@@ -1493,7 +1493,7 @@ namespace DS10
             int tLeft = 0;
             int tTop = 0;
             mCtrl.Bounds = new Rectangle(tLeft, tTop, tWidth, tHeight); ;
-            mCtrl.MakeTabCtrl();// 参照順を変更・30
+            mCtrl.MakeTabCtrl();
         }
         #endregion 追加 UserCtrl
         #region 追加 デリゲート
