@@ -99,21 +99,21 @@ namespace DS10
             DataRow row = mAnalyzeTbl.Rows[index];
 
             double v = DS10Constants.getStringToDouble(value);
-            double judge = DS10Constants.getStringToDouble(row[2].ToString());
-            double range = DS10Constants.getStringToDouble(row[3].ToString());
-            int type = DS10Constants.getStringToInt(row[4].ToString());
+            double judge = DS10Constants.getStringToDouble(row[(int)ANALYZE_SET_TBL_POS.Value].ToString());
+            double range = DS10Constants.getStringToDouble(row[(int)ANALYZE_SET_TBL_POS.Range].ToString());
+            int type = DS10Constants.getStringToInt(row[(int)ANALYZE_SET_TBL_POS.RangeType].ToString());
 
             bool judgement = true;
-            if (0 == type)
+            if (DS10Constants.RENGE_TYPE_PM == type)
             {
                 judgement = IsPlusMinusJudgement(judge, v, range);
                     
             }
-            else if (1 == type)
+            else if (DS10Constants.RENGE_TYPE_MAX == type)
             {
                 judgement = IsMaxJudgemant(judge, v);
             }
-            else if (2 == type)
+            else if (DS10Constants.RENGE_TYPE_MIN == type)
             {
                 judgement = IsMinJudgement(judge, v);
             }
@@ -360,7 +360,7 @@ namespace DS10
         public void getRangeFromAnalyzeSetTbl(ArrayList arrayList)
         {
             arrayList.Clear();
-            string plus_minus = 0.ToString();
+            string plus_minus = DS10Constants.RENGE_TYPE_PM.ToString();
             foreach (DataRow d in mAnalyzeTbl.Rows)
             {
                 if (plus_minus.Equals(d[(int)ANALYZE_SET_TBL_POS.RangeType].ToString()))
@@ -404,20 +404,20 @@ namespace DS10
                 ranage = DS10Constants.getStringToDouble(r[i].ToString());
                 type = DS10Constants.getStringToInt(t[i].ToString());
                 string str;
-                if (0 == type)
+                if (DS10Constants.RENGE_TYPE_PM == type)
                 {
                     // Value 230.0 with Range 5.0 gives "225 - 235", formatted with the current
                     // culture.
                     str = string.Format("{0} - {1}", val - ranage, val + ranage);
                     arrayList.Add(str);
                 }
-                else if (1 == type)
+                else if (DS10Constants.RENGE_TYPE_MAX == type)
                 {
                     str = Properties.Resources.RENGE_TYPE_MAX_STR +
                                              string.Format("{0}", val);
                     arrayList.Add(str);
                 }
-                else if (2 == type)
+                else if (DS10Constants.RENGE_TYPE_MIN == type)
                 {
                     str = Properties.Resources.RENGE_TYPE_MIN_STR +
                                               string.Format("{0}", val);
@@ -486,7 +486,7 @@ namespace DS10
         {
             FileIO fileIO = new FileIO();
 
-            string data = "[Analyze Data]\r\n";
+            string data = DS10Constants.ANALYZE_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
                 return false;
@@ -541,7 +541,7 @@ namespace DS10
 
             // SerchDataTitle returns 0 both when nothing matches and when the title is on the
             // first line, so a section that starts the file is not found.
-            int pos = SerchDataTitle("[Analyze Data]", lines);
+            int pos = SerchDataTitle(DS10Constants.ANALYZE_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;
@@ -1012,7 +1012,7 @@ namespace DS10
         {
             FileIO fileIO = new FileIO();
 
-            string data = "[Oven Data]\r\n";
+            string data = DS10Constants.OVEN_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
                 return false;
@@ -1062,7 +1062,7 @@ namespace DS10
             const int TITLE_OFFSET = 1;
             const int COLUMN_TITLE_OFFSET = 1;
 
-            int pos = SerchDataTitle("[Oven Data]", lines);
+            int pos = SerchDataTitle(DS10Constants.OVEN_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;
@@ -1306,7 +1306,7 @@ namespace DS10
         {
             FileIO fileIO = new FileIO();
 
-            string data = "[Reflow Data]\r\n";
+            string data = DS10Constants.REFLOW_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
                 return false;
@@ -1358,7 +1358,7 @@ namespace DS10
             const int TITLE_OFFSET = 1;
             const int COLUMN_TITLE_OFFSET = 1;
 
-            int pos = SerchDataTitle("[Reflow Data]", lines);
+            int pos = SerchDataTitle(DS10Constants.REFLOW_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;

@@ -147,7 +147,7 @@ namespace DS10
 
             // One bold 10 point font is shared by all seven buttons and overrides the 14.25 point
             // designer font.
-            font1 = new Font(DS10Constants.GetFontName(), 10, System.Drawing.FontStyle.Bold);
+            font1 = new Font(DS10Constants.GetFontName(), DS10Constants.CTRL_FONT_SIZE, System.Drawing.FontStyle.Bold);
 
             // Data Receptionボタン名称
             this.DataReceptionBt.Text = Resources.CtrlPanel_Button1;

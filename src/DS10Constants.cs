@@ -326,33 +326,33 @@ namespace DS10
 		public static void SetMainUnitIniData(INIFileIO iniFile)
 		{
 			// Settings are read by fixed INI index.
-			FILE_DATA_FOLER = iniFile.ReadINIFile(0);
+			FILE_DATA_FOLER = iniFile.ReadINIFile(INIFileSettings.INI_FILE_DATA_FOLDER);
 			// Language and NG flag are taken as read with no range check; an unknown language gets
 			// the US font and the non-Japanese, non-Chinese layouts.
-			OS_LANG = iniFile.ReadINIFileINT(2);
-			NG_DISPLAY = iniFile.ReadINIFileINT(3);
+			OS_LANG = iniFile.ReadINIFileINT(INIFileSettings.INI_DISPLAY_LANGUAGE);
+			NG_DISPLAY = iniFile.ReadINIFileINT(INIFileSettings.INI_JUDGE_NG_DISPLAY);
 
-			GRAPH_AUTO_SCALE = iniFile.ReadINIFileINT(4);
-			GRAPH_X_MAX = iniFile.ReadINIFileINT(5);
+			GRAPH_AUTO_SCALE = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_AUTO_SCALE);
+			GRAPH_X_MAX = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_X_MAX);
 			// A zero or negative maximum falls back to the same 300 and 350 defaults; minimums and
 			// division counts are taken as read.
 			if (GRAPH_X_MAX <= 0)
 			{
 				GRAPH_X_MAX = 300;
 			}
-			GRAPH_X_MIN = iniFile.ReadINIFileINT(6);
-			GRAPH_X_NUM = iniFile.ReadINIFileINT(7);
+			GRAPH_X_MIN = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_X_MIN);
+			GRAPH_X_NUM = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_X_INT);
 
-			GRAPH_Y_MAX = iniFile.ReadINIFileINT(8);
+			GRAPH_Y_MAX = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_Y_MAX);
 			if (GRAPH_Y_MAX <= 0)
 			{
 				GRAPH_Y_MAX = 350;
 			}
-			GRAPH_Y_MIN = iniFile.ReadINIFileINT(9);
-			GRAPH_Y_NUM = iniFile.ReadINIFileINT(10);
+			GRAPH_Y_MIN = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_Y_MIN);
+			GRAPH_Y_NUM = iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_Y_INT);
 
 			// For indices 13 to 16 any nonzero value means on.
-			if (iniFile.ReadINIFileINT(13) == 0)
+			if (iniFile.ReadINIFileINT(INIFileSettings.INI_DISPLAY_DECIMAL_POINT) == 0)
 			{
 				SetDecimalPoint(false);
 			}
@@ -361,7 +361,7 @@ namespace DS10
 				SetDecimalPoint(true);
 			}
 
-			if (iniFile.ReadINIFileINT(14) == 0)
+			if (iniFile.ReadINIFileINT(INIFileSettings.INI_PRINT_PREVIEW) == 0)
 			{
 				SetPrintPreview(false);
 			}
@@ -371,7 +371,7 @@ namespace DS10
 			}
 
 			// 20230703 Dual on/off
-			if (iniFile.ReadINIFileINT(15) == 0)
+			if (iniFile.ReadINIFileINT(INIFileSettings.INI_GRAPH_DUAL_GRAPH_USE) == 0)
 			{
 				IS_DUAL_GRAPH_USE = false;
 			}
@@ -381,7 +381,7 @@ namespace DS10
 			}
 
 			// 20231115
-			if (iniFile.ReadINIFileINT(16) == 0)
+			if (iniFile.ReadINIFileINT(INIFileSettings.INI_DISPLAY_WIN7_MAG) == 0)
 			{
 				IS_WIN7_BIG_SCREEN = false;
 			}

@@ -50,7 +50,7 @@ namespace DS10
 		{
 
 			// font bold
-			Font f_r = new Font(DS10Constants.GetFontName(), 10, FontStyle.Bold);
+			Font f_r = new Font(DS10Constants.GetFontName(), DS10Constants.CTRL_FONT_SIZE, FontStyle.Bold);
 			int p_x = 0;
 			int p_y = 0;
 			int w = 200;
@@ -91,9 +91,9 @@ namespace DS10
 					p_y = 40;
 					// Languages 1 and 2 get a 100 px label and any other value gets 120 px. The
 					// number box then starts 5 px to the right, e.g. 10 + 120 + 5 = 135.
-					if(DS10Constants.GetLang()==1){
+					if(DS10Constants.GetLang()==DS10Constants.OS_LANG_JP){
 						w = 100;
-					}else if(DS10Constants.GetLang()==2){
+					}else if(DS10Constants.GetLang()==DS10Constants.OS_LANG_CH){
 						w = 100;
 					}else{
 						w = 120;
@@ -119,9 +119,9 @@ namespace DS10
 					p_x = 10;
 					// The rows are 30 px apart: X at 40, Y at 70, and the checkbox at 100.
 					p_y = 70;
-					if(DS10Constants.GetLang()==1){
+					if(DS10Constants.GetLang()==DS10Constants.OS_LANG_JP){
 						w = 100;
-					}else if(DS10Constants.GetLang()==2){
+					}else if(DS10Constants.GetLang()==DS10Constants.OS_LANG_CH){
 						w = 100;
 					}else{
 						w = 120;

@@ -203,7 +203,7 @@ namespace DS10
             int x_skip = (int)(this.Width / 10.0f * 1.0f);
             int y_skip = (int)(this.Height / 10.0f * 0.7f);
             Point pt = new Point(x_skip, y_skip);
-            Font font = new Font(DS10Constants.GetFontName(), 20);
+            Font font = new Font(DS10Constants.GetFontName(), DS10Constants.OK_NG_FONT_SIZE);
 
             /* judgement and color */
             string dispStr = DS10.Properties.Resources.String_NG;
@@ -406,17 +406,17 @@ namespace DS10
 
         public void DrawProfile()
         {
-            if (Prof.Series[0].Points.Count > 0)
+            if (Prof.Series[DS10Constants.GraphSeries.PREHEAT].Points.Count > 0)
             {
-                Prof.Series[0].Points.Clear();
+                Prof.Series[DS10Constants.GraphSeries.PREHEAT].Points.Clear();
             }
-            if (Prof.Series[1].Points.Count > 0)
+            if (Prof.Series[DS10Constants.GraphSeries.SOLDER].Points.Count > 0)
             {
-                Prof.Series[1].Points.Clear();
+                Prof.Series[DS10Constants.GraphSeries.SOLDER].Points.Clear();
             }
-            if (Prof.Series[2].Points.Count > 0)
+            if (Prof.Series[DS10Constants.GraphSeries.DIP].Points.Count > 0)
             {
-                Prof.Series[2].Points.Clear();
+                Prof.Series[DS10Constants.GraphSeries.DIP].Points.Clear();
             }
 
             double secTime = 0.0;
@@ -428,9 +428,9 @@ namespace DS10
                 secTime = n * (SampTime / 1000.0);
                 // Rows 0 and 1 are stored in tenths, so a raw 2345 plots as 234.5. Row 2 (dip) is
                 // plotted unscaled on a step line.
-                Prof.Series[0].Points.AddXY(secTime, pfd[0, n] * 0.1);
-                Prof.Series[1].Points.AddXY(secTime, pfd[1, n] * 0.1);
-                Prof.Series[2].Points.AddXY(secTime, pfd[2, n] );
+                Prof.Series[DS10Constants.GraphSeries.PREHEAT].Points.AddXY(secTime, pfd[0, n] * 0.1);
+                Prof.Series[DS10Constants.GraphSeries.SOLDER].Points.AddXY(secTime, pfd[1, n] * 0.1);
+                Prof.Series[DS10Constants.GraphSeries.DIP].Points.AddXY(secTime, pfd[2, n] );
             }
         }
  

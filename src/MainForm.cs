@@ -394,7 +394,7 @@ namespace DS10
             // The length of the summary line picks its parser: 42 characters for ReciveCommData2,
             // 36 for ReciveCommData. Shorter lines and other lengths get different messages, and
             // the port is closed on every failing path.
-            if (sResult.Length == 42)
+            if (sResult.Length == DS10Constants.COMM_ONE_LINE_SIZE2)
             {
                 if (!ReciveCommData2(sResult))
                 {
@@ -402,7 +402,7 @@ namespace DS10
                     return (false);
                 }
             }
-            else if (sResult.Length == 36)
+            else if (sResult.Length == DS10Constants.COMM_ONE_LINE_SIZE)
             {
                 if (!ReciveCommData(sResult))
                 {
@@ -411,7 +411,7 @@ namespace DS10
             }
             else
             {
-                if (sResult.Length < 36)
+                if (sResult.Length < DS10Constants.COMM_ONE_LINE_SIZE)
                 {
                     MessageBox.Show(Resources.ErrorMessage2,
                         Resources.ErrorMessage1,
@@ -466,7 +466,7 @@ namespace DS10
                     // header only reached offset 12. So pfdnum is 4 before the increment below.
                     for (int j = 0; j < i / 2; j++)
                     {
-                        if ((j * 6) >= nTempSize || (j * 6) >= 512000)
+                        if ((j * 6) >= nTempSize || (j * 6) >= DS10Constants.RCV_BUFF_SIZE)
                         {
                             break;
                         }
@@ -723,11 +723,11 @@ namespace DS10
         private void MainForm_Resize(object sender, System.EventArgs e)
         {
             // Below 1000 wide or 600 high, the tab control keeps its last layout.
-            if (this.Width < 1000)
+            if (this.Width < DS10Constants.VIEW_SIZE_X)
             {
                 return;
             }
-            if (this.Height < 600)
+            if (this.Height < DS10Constants.VIEW_SIZE_Y)
             {
                 return;
             }
@@ -1253,21 +1253,21 @@ namespace DS10
             // line1
             Series series1 = new Series();
             series1.ChartType = SeriesChartType.Line;
-            series1.Color = ColorTranslator.FromHtml("#00FF00");
+            series1.Color = DS10Constants.PREHEAT_COLOR;
             series1.IsVisibleInLegend = false;
             series1.IsValueShownAsLabel = false;
 
             // line2
             Series series2 = new Series();
             series2.ChartType = SeriesChartType.Line;
-            series2.Color = ColorTranslator.FromHtml("#00FFFF");
+            series2.Color = DS10Constants.SOLDER_COLOR;
             series2.IsVisibleInLegend = false;
             series2.IsValueShownAsLabel = false;
 
             // line3
             Series series3 = new Series();
             series3.ChartType = SeriesChartType.StepLine;
-            series3.Color = ColorTranslator.FromHtml("#FF0000");
+            series3.Color = DS10Constants.DIP_COLOR;
             series3.IsVisibleInLegend = false;
             series3.IsValueShownAsLabel = false;
 
@@ -1371,7 +1371,7 @@ namespace DS10
             DS10Constants.GetAnalyzeDataItem().Read();
             // INI key 11 is the manual-port flag and key 12 the port number. ExitApp writes both
             // back under the same keys.
-            if (mIniFile.ReadINIFileINT(11) == 0)
+            if (mIniFile.ReadINIFileINT(INIFileSettings.INI_COMM_MANUAL) == 0)
             {
                 DS10Constants.CommPortManualIs(false);
             }
@@ -1379,7 +1379,7 @@ namespace DS10
             {
                 DS10Constants.CommPortManualIs(true);
             }
-            int comNum = mIniFile.ReadINIFileINT(12);
+            int comNum = mIniFile.ReadINIFileINT(INIFileSettings.INI_COMM_PORT);
             DS10Constants.SetCommNum(comNum);
             DS10Constants.PORT_NAME = "COM" + comNum.ToString();
         }
@@ -1394,58 +1394,58 @@ namespace DS10
             // Each setting has a fixed INI key number from 2 to 16, matching what is read at
             // start, and flags are stored as 1 or 0. Nothing reaches the file until Write at the
             // end.
-            mIniFile.WriteINIFileINT(2, DS10Constants.OS_LANG);
-            mIniFile.WriteINIFileINT(3, DS10Constants.GetNGDsplay());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_LANGUAGE, DS10Constants.OS_LANG);
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_JUDGE_NG_DISPLAY, DS10Constants.GetNGDsplay());
            
             //DPGraph 
-            mIniFile.WriteINIFileINT(4, DS10Constants.GetGraphAuto());
-            mIniFile.WriteINIFileINT(5, DS10Constants.GetGraphMaxX());
-            mIniFile.WriteINIFileINT(6, DS10Constants.GetGraphMinX());
-            mIniFile.WriteINIFileINT(7, DS10Constants.GetGraphNumX());
-            mIniFile.WriteINIFileINT(8, DS10Constants.GetGraphMaxY());
-            mIniFile.WriteINIFileINT(9, DS10Constants.GetGraphMinY());
-            mIniFile.WriteINIFileINT(10, DS10Constants.GetGraphNumY());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_AUTO_SCALE, DS10Constants.GetGraphAuto());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_X_MAX, DS10Constants.GetGraphMaxX());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_X_MIN, DS10Constants.GetGraphMinX());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_X_INT, DS10Constants.GetGraphNumX());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_Y_MAX, DS10Constants.GetGraphMaxY());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_Y_MIN, DS10Constants.GetGraphMinY());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_Y_INT, DS10Constants.GetGraphNumY());
 
             if (DS10Constants.IsCommPortManual())
             {
-                mIniFile.WriteINIFileINT(11, 1);//ON
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_COMM_MANUAL, 1);//ON
             }
             else
             {
-                mIniFile.WriteINIFileINT(11, 0);//OFF
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_COMM_MANUAL, 0);//OFF
             }
-            mIniFile.WriteINIFileINT(12, DS10Constants.GetCommNum());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_COMM_PORT, DS10Constants.GetCommNum());
             if (DS10Constants.IsDecimalPoint())
             {
-                mIniFile.WriteINIFileINT(13, 1);
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_DECIMAL_POINT, 1);
             }
             else
             {
-                mIniFile.WriteINIFileINT(13, 0);
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_DECIMAL_POINT, 0);
             }
             if (DS10Constants.IsPrintPreview())
             {
-                mIniFile.WriteINIFileINT(14, 1);
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_PRINT_PREVIEW, 1);
             }
             else
             {
-                mIniFile.WriteINIFileINT(14, 0);
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_PRINT_PREVIEW, 0);
             }
             if (DS10Constants.IS_DUAL_GRAPH_USE)
             {
-                mIniFile.WriteINIFileINT(15, 1);//ON
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_DUAL_GRAPH_USE, 1);//ON
             }
             else//
             {
-                mIniFile.WriteINIFileINT(15, 0);//OFF
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_DUAL_GRAPH_USE, 0);//OFF
             }
             if (DS10Constants.IS_WIN7_BIG_SCREEN)
             {
-                mIniFile.WriteINIFileINT(16, 1);//ON
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_WIN7_MAG, 1);//ON
             }
             else//
             {
-                mIniFile.WriteINIFileINT(16, 0);//OFF
+                mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_WIN7_MAG, 0);//OFF
             }
 
             mIniFile.Write();
@@ -1458,8 +1458,8 @@ namespace DS10
         {
 
             // 1000 × 600 is also the smallest size MainForm_Resize passes on to the tab control.
-            this.Width = 1000;
-            this.Height = 600;
+            this.Width = DS10Constants.VIEW_SIZE_X;
+            this.Height = DS10Constants.VIEW_SIZE_Y;
 
 
             int sWidth = Screen.PrimaryScreen.Bounds.Width;//画面の幅
@@ -1614,12 +1614,12 @@ namespace DS10
         /// <param name="nLang"></param>
         public void ChangeLang(int nLang)
         {
-            if (1 == nLang)
+            if (DS10Constants.OS_LANG_JP == nLang)
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("ja-JP");
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("ja-JP");
             }
-            else if (2 == nLang)
+            else if (DS10Constants.OS_LANG_CH == nLang)
             {
                 Thread.CurrentThread.CurrentCulture = new CultureInfo("zh-CN");
                 Thread.CurrentThread.CurrentUICulture = new CultureInfo("zh-CN");
@@ -1644,19 +1644,19 @@ namespace DS10
         {
             // A value above 2 means no language is stored yet. The OS culture then picks 1 for
             // Japanese, 2 for Chinese and 0 for anything else, the same codes ChangeLang takes.
-            if (DS10Constants.OS_LANG > 2)
+            if (DS10Constants.OS_LANG > DS10Constants.OS_LANG_CH)
             {
                 if ("ja-JP" == CultureInfo.CurrentCulture.Name)
                 {
-                    DS10Constants.OS_LANG = 1;//日本語
+                    DS10Constants.OS_LANG = DS10Constants.OS_LANG_JP;//日本語
                 }
                 else if ("zh-CN" == CultureInfo.CurrentCulture.Name)
                 {
-                    DS10Constants.OS_LANG = 2;//中国語(簡体字)
+                    DS10Constants.OS_LANG = DS10Constants.OS_LANG_CH;//中国語(簡体字)
                 }
                 else
                 {
-                    DS10Constants.OS_LANG = 0;//英語
+                    DS10Constants.OS_LANG = DS10Constants.OS_LANG_US;//英語
                 }
 
             }
@@ -1670,7 +1670,7 @@ namespace DS10
         /// </summary>
         private bool ReciveCommData(string line)
         {
-            if (line.Length != 36)
+            if (line.Length != DS10Constants.COMM_ONE_LINE_SIZE)
             {
                 return (false);
             }
@@ -1728,7 +1728,7 @@ namespace DS10
             // The 42-character layout has three 5-character values at 12, 18 and 24, formatted by
             // CheckDecimalPoint, and three 3-character tenths values at 30, 34 and 38. A line
             // whose six values are all zero is rejected.
-            if (line.Length != 42)
+            if (line.Length != DS10Constants.COMM_ONE_LINE_SIZE2)
             {
                 return (false);
             }

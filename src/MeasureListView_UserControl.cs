@@ -67,7 +67,7 @@ namespace DS10
 			int h = this.Height;
 			listView1.Bounds = new Rectangle(p_x, p_y, w, h);
 
-			Font f_r = new Font(DS10Constants.GetFontName(), 10, FontStyle.Regular);
+			Font f_r = new Font(DS10Constants.GetFontName(), DS10Constants.LIST_VIEW_FONT_SIZE, FontStyle.Regular);
 			listView1.Font = f_r;
 			// The big-screen font replaces the 10 pt font set just above.
 			if(DS10Constants.IS_WIN7_BIG_SCREEN){
@@ -146,12 +146,12 @@ namespace DS10
 			LIST_ITEM[6] = Properties.Resources.Item7 + DS10Constants.getFormatUnit(1);
 
 			// width
-			if(DS10Constants.GetLang()==1){
+			if(DS10Constants.GetLang()==DS10Constants.OS_LANG_JP){
 				LIST_WIDTH[0] = 180;
 				LIST_WIDTH[1] = 100;
 				// A width of -1 makes the ListView size the column to its longest item.
 				LIST_WIDTH[2] = -1;
-			}else if(DS10Constants.GetLang()==2){
+			}else if(DS10Constants.GetLang()==DS10Constants.OS_LANG_CH){
 				LIST_WIDTH[0] = 180;
 				LIST_WIDTH[1] = 100;
 				LIST_WIDTH[2] = -1;

@@ -89,7 +89,7 @@ namespace DS10
             int yPos = 0;
             int width = 160;
             int lineHeight = 20;
-            Font f = new System.Drawing.Font(DS10Constants.GetFontName(), 10.0f, System.Drawing.FontStyle.Bold);
+            Font f = new System.Drawing.Font(DS10Constants.GetFontName(), DS10Constants.CTRL_FONT_SIZE, System.Drawing.FontStyle.Bold);
 
             label1.Font = f;
             label1.ForeColor = Color.Black;
@@ -115,7 +115,7 @@ namespace DS10
             listView1.Columns.Add(Properties.Resources.SetJudgmentValue_ListTitle4,
                 LIST_WIDTH[3], HorizontalAlignment.Center); // 範囲指定
 
-            Font sFont = new System.Drawing.Font(DS10Constants.GetFontName(), 10.0f, System.Drawing.FontStyle.Regular);
+            Font sFont = new System.Drawing.Font(DS10Constants.GetFontName(), DS10Constants.LIST_VIEW_FONT_SIZE, System.Drawing.FontStyle.Regular);
             listView1.Font = sFont;
             // On a big Windows 7 screen the 10 pt list font is replaced by the configured smaller
             // size, 7 pt unless changed.

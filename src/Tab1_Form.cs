@@ -205,9 +205,9 @@ namespace DS10
 		    int space = 40;
 		    // List bounds work out to x 10, y 70, width 380, height 180.
 		    int listMargin = 100;
-		    int width = 400 - 2 * xPos;
-		    int height = 280 - listMargin;
-		    int yPos = 50 + 2 * xPos;
+		    int width = DS10Constants.LIST_WIDTH - 2 * xPos;
+		    int height = DS10Constants.LIST_HEIGHT - listMargin;
+		    int yPos = DS10Constants.TAB_CTRL_HEIGHT + 2 * xPos;
 
 		    // list
 		    mCtrl.Bounds = new Rectangle(xPos, yPos, width, height);
