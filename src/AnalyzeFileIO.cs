@@ -484,8 +484,6 @@ namespace DS10
         /// </summary>
         public bool saveAnalyzeTblToFile(string fileName)
         {
-            FileIO fileIO = new FileIO();
-
             string data = DS10Constants.ANALYZE_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
@@ -552,8 +550,6 @@ namespace DS10
             {
                 return false;
             }
-
-            string colTitle = lines[pos];
 
             // Skips the column header line; its contents are not checked against
             // ANALYZE_TBL_HEADER.
@@ -1010,8 +1006,6 @@ namespace DS10
         /// </summary>
         public bool saveOvenTblToFile(string fileName)
         {
-            FileIO fileIO = new FileIO();
-
             string data = DS10Constants.OVEN_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
@@ -1073,8 +1067,6 @@ namespace DS10
             {
                 return false;
             }
-
-            string colTitle = lines[pos];
 
             pos += COLUMN_TITLE_OFFSET;
             if (pos >= end)
@@ -1304,8 +1296,6 @@ namespace DS10
         /// </summary>
         public bool saveReflowTblToFile(string fileName)
         {
-            FileIO fileIO = new FileIO();
-
             string data = DS10Constants.REFLOW_DATA_TITLE + "\r\n";
             if (!SaveText(false, fileName, data))
             {
@@ -1369,8 +1359,6 @@ namespace DS10
             {
                 return false;
             }
-
-            string colTitle = lines[pos];
 
             pos += COLUMN_TITLE_OFFSET;
             if (pos >= end)

@@ -115,11 +115,6 @@ namespace DS10
 
         private void ReadDualGraphData()
         {
-            // data ref 1(ref1,ref2)
-            AnalyzeDataItem aItemTmp1;
-
-            aItemTmp1 = DS10Constants.GetAnalyzeDataItem2();
-
             FileIO cFile = new FileIO();
             // The dual graph is shown only when the read succeeded.
             if (cFile.ReadMaurementFile_Dual())
@@ -210,24 +205,14 @@ namespace DS10
        /// </summary>
        public void StartDualGraph()
        {
-           Boolean bStart = false;
-
-           if (DS10Constants.IS_DUAL_GRAPH)
-           {
-                   bStart = true;
-           }
-
            //call tab1 
-           ((Tab1_Form)this.Parent).StartDualGraph(bStart);
+           ((Tab1_Form)this.Parent).StartDualGraph(DS10Constants.IS_DUAL_GRAPH);
        }
        private void InitDualGraphUse()
         {
-            Boolean bSeriesMode;
-            bSeriesMode = DS10Constants.IS_DUAL_GRAPH_USE;
-
            // With dual graph use off, the checkbox is hidden, but InitDualGraph still sets its
            // checked state from the flag.
-           if (bSeriesMode)
+           if (DS10Constants.IS_DUAL_GRAPH_USE)
             {
                 // OnMode
                 this.checkBox_DualGraph.Visible = true;

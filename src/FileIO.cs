@@ -98,7 +98,6 @@ namespace DS10
                 }
 
                 string[] strArray = line.Split(',');
-                int arraySize = strArray.Length;
 
                 // The same array is then passed to CheckDecimalPoint, which rewrites it in place, so
                 // the stored item list sees the rewrite.

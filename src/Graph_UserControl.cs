@@ -506,10 +506,9 @@ namespace DS10
 
                 // スクリーン座標を求める。
                 Point point = Cursor.Position;
-                Point point2 = Prof.PointToClient(point);
-                Point point1 = new Point(point2.X, point2.Y);
+                Point clientPoint = Prof.PointToClient(point);
                 // マウスポインタが指す位置にコンテクストメニューを表示する
-                contextMenuStrip1.Show(Prof, point1);
+                contextMenuStrip1.Show(Prof, clientPoint);
 
                 if (mSubItem1 != null)
                 {

@@ -103,7 +103,6 @@ namespace DS10
 		/// </summary>
 		private void MakeDefaultList()
 		{
-			INIFile mIniFile = new INIFile(this.getINIFileName());
 			mIniDataList.Clear();
 			for (int i=0; i<INIFileSettings.INI_DATA_SIZE; i++)
 			{

@@ -61,8 +61,6 @@ namespace DS10
 
         private INIFileIO mIniFile;
 
-        private INIFileIO mIniFileIO = new INIFileIO();
-
         private TabCtrl_UserControl mCtrl;
 
         // Import Win API.
@@ -102,8 +100,7 @@ namespace DS10
             DisplayFormInCenter(mProgressForm);
             mProgressForm.Show(this);
 
-            string sName = mPortName;
-            SatrtCommunication(sName);
+            SatrtCommunication(mPortName);
         }
 
         public void startCom_Thread_End(bool bOK)
@@ -178,13 +175,10 @@ namespace DS10
 
         private async System.Threading.Tasks.Task<bool> SatrtCommunicationJob(string portName)
         {
-            bool bresult;
-            bresult = await System.Threading.Tasks.Task.Run(() =>
+            return await System.Threading.Tasks.Task.Run(() =>
             {
                 return StartComSelect(portName);
             });
-
-            return (bresult);
         }
 
         /// <summary>
@@ -1306,18 +1300,18 @@ namespace DS10
                 // Series 0 and 1 hold tenths of a degree and are scaled by 0.1. Series 2 is
                 // plotted raw as a step line and does not count toward the Y maximum. X is the
                 // sample index times SampTime, in seconds.
-                Prof.Series[0].Points.AddXY(i * ((double)SampTime / 1000), (double)pfd[0, i] * 0.1);
-                Prof.Series[1].Points.AddXY(i * ((double)SampTime / 1000), (double)pfd[1, i] * 0.1);
-                Prof.Series[2].Points.AddXY(i * ((double)SampTime / 1000), (double)pfd[2, i]);
+                Prof.Series[0].Points.AddXY(i * ((double)SampTime / 1000), pfd[0, i] * 0.1);
+                Prof.Series[1].Points.AddXY(i * ((double)SampTime / 1000), pfd[1, i] * 0.1);
+                Prof.Series[2].Points.AddXY(i * ((double)SampTime / 1000), pfd[2, i]);
 
-                if (MaxTemp < (double)pfd[0, i] * 0.1)
+                if (MaxTemp < pfd[0, i] * 0.1)
                 {
-                    MaxTemp = (double)pfd[0, i] * 0.1;
+                    MaxTemp = pfd[0, i] * 0.1;
                 }
 
-                if (MaxTemp < (double)pfd[1, i] * 0.1)//20090707
+                if (MaxTemp < pfd[1, i] * 0.1)//20090707
                 {
-                    MaxTemp = (double)pfd[1, i] * 0.1;
+                    MaxTemp = pfd[1, i] * 0.1;
                 }
             }
             // 1000 / SampTime is integer samples per second, so SampTime must be 1 to 1000 ms or
@@ -1492,7 +1486,7 @@ namespace DS10
             int tHeight = mCtrl.Height;
             int tLeft = 0;
             int tTop = 0;
-            mCtrl.Bounds = new Rectangle(tLeft, tTop, tWidth, tHeight); ;
+            mCtrl.Bounds = new Rectangle(tLeft, tTop, tWidth, tHeight);
             mCtrl.MakeTabCtrl();
         }
         #endregion 追加 UserCtrl
@@ -1677,18 +1671,17 @@ namespace DS10
 
             string[] sGetLine = new string[7];
             sGetLine[0] = "0";
-            int condition = DS10Constants.getStringToInt(line.Substring(12, 3).ToString());
             sGetLine[1] = line.Substring(12, 3);
             sGetLine[2] = line.Substring(16, 3);
             sGetLine[3] = line.Substring(20, 3);
 
-            int tempMax = DS10Constants.getStringToInt(line.Substring(24, 3).ToString());
+            int tempMax = DS10Constants.getStringToInt(line.Substring(24, 3));
             sGetLine[4] = String.Format("{0:f1}", tempMax * 0.1);
 
-            int tempMin = DS10Constants.getStringToInt(line.Substring(28, 3).ToString());
+            int tempMin = DS10Constants.getStringToInt(line.Substring(28, 3));
             sGetLine[5] = String.Format("{0:f1}", tempMin * 0.1);
 
-            int gradient = DS10Constants.getStringToInt(line.Substring(32, 3).ToString());
+            int gradient = DS10Constants.getStringToInt(line.Substring(32, 3));
             sGetLine[6] = String.Format("{0:f1}", gradient * 0.1);
 
             DS10Constants.GetAnalyzeDataItem().Item = sGetLine;
@@ -1742,13 +1735,13 @@ namespace DS10
             sGetLine[3] = line.Substring(24, 5);
             sGetLine[3] = CheckDecimalPoint(sGetLine[3]);
 
-            int tempMax = DS10Constants.getStringToInt(line.Substring(30, 3).ToString());
+            int tempMax = DS10Constants.getStringToInt(line.Substring(30, 3));
             sGetLine[4] = String.Format("{0:f1}", tempMax * 0.1);
 
-            int tempMin = DS10Constants.getStringToInt(line.Substring(34, 3).ToString());
+            int tempMin = DS10Constants.getStringToInt(line.Substring(34, 3));
             sGetLine[5] = String.Format("{0:f1}", tempMin * 0.1);
 
-            int gradient = DS10Constants.getStringToInt(line.Substring(38, 3).ToString());
+            int gradient = DS10Constants.getStringToInt(line.Substring(38, 3));
             sGetLine[6] = String.Format("{0:f1}", gradient * 0.1);
 
             if (!CheckRcvData(sGetLine))

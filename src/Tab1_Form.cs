@@ -68,15 +68,14 @@ namespace DS10
 		/// </summary>
 		private void MoveCtrlPos2()
         {
-			int w, h, x, y, x2, y2, w2;
+			int w, h, x, y;
 			h = this.Height / 2;
 			w = ((MainForm)this.Parent).ClientSize.Width - mCtrl.Width;
 
 			y = h;
 			x = ((MainForm)this.Parent).GetTabCtrlWidth();
-			y2 = h;
 
-			mCtrl6.SetBounds(x, y2, w, h);
+			mCtrl6.SetBounds(x, y, w, h);
 			mCtrl6.BorderStyle = BorderStyle.None;
 			mCtrl6.Visible = false;
 		}
@@ -88,15 +87,14 @@ namespace DS10
 		/// </summary>
 		public void StartDualGraph(bool bStart)
 		{
-			int w, h, x, y, x2, y2, w2;
+			int w, h, x, y;
 			h = this.Height / 2;
 			w = ((MainForm)this.Parent).ClientSize.Width - mCtrl.Width;
 
 			y = h;
 			x = ((MainForm)this.Parent).GetTabCtrlWidth();
-			y2 = h;
 
-			mCtrl6.SetBounds(x, y2, w, h);
+			mCtrl6.SetBounds(x, y, w, h);
 			mCtrl6.BorderStyle = BorderStyle.Fixed3D;       
 
 			y = 0;
