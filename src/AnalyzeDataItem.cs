@@ -209,7 +209,7 @@ namespace DS10
             -1
             };
 
-            bool isJugdeOkAll = true;  // NG니 Ok였는지 리턴값의 초기값은 Ok
+            bool isJudgeOkAll = true;  // NG니 Ok였는지 리턴값의 초기값은 Ok
 
             for (int i = 0; i < LIST_ITEM_NO; i++)
             {
@@ -219,16 +219,16 @@ namespace DS10
                 {
                     // The result is overwritten, not combined, which is why the loop must break on
                     // NG before the next judged value can reset it to OK.
-                    isJugdeOkAll = IsJudgement(judgeOrder[i], Item[i]);
+                    isJudgeOkAll = IsJudgement(judgeOrder[i], Item[i]);
                 }
 
                 // Stops at the first NG, so later values are not judged once one has failed.
-                if (isJugdeOkAll == false)  // NG니?
+                if (isJudgeOkAll == false)  // NG니?
                 {
                     break;  // break out of for
                 }
             }
-            return isJugdeOkAll;
+            return isJudgeOkAll;
         }
     }
 }

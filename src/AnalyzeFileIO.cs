@@ -111,7 +111,7 @@ namespace DS10
             }
             else if (DS10Constants.RENGE_TYPE_MAX == type)
             {
-                judgement = IsMaxJudgemant(judge, v);
+                judgement = IsMaxJudgement(judge, v);
             }
             else if (DS10Constants.RENGE_TYPE_MIN == type)
             {
@@ -142,7 +142,7 @@ namespace DS10
         /// <summary>
         /// A value equal to the maximum passes.
         /// </summary>
-        private bool IsMaxJudgemant(double max, double value)
+        private bool IsMaxJudgement(double max, double value)
         {
             if (value > max)
             {
@@ -299,10 +299,10 @@ namespace DS10
         private void MakeDefaultDBFile_AnalyzeData(string dbFolderName)
         {
             string filePath = dbFolderName + ANALYZE_SET_TBL;
-            MakeAnalyzeSetTblDafaultData(filePath, ANALYZE_TBL_HEADER);
+            MakeAnalyzeSetTblDefaultData(filePath, ANALYZE_TBL_HEADER);
         }
 
-        private void MakeAnalyzeSetTblDafaultData(string fileName, string sHeader)
+        private void MakeAnalyzeSetTblDefaultData(string fileName, string sHeader)
         {
             StreamWriter sw = null;
             try
@@ -395,20 +395,20 @@ namespace DS10
             }
 
             double val = 0;
-            double ranage = 0;
+            double range = 0;
             int type = 0;
 
             for (int i = 0; i < v.Count; ++i)
             {
                 val = DS10Constants.getStringToDouble(v[i].ToString());
-                ranage = DS10Constants.getStringToDouble(r[i].ToString());
+                range = DS10Constants.getStringToDouble(r[i].ToString());
                 type = DS10Constants.getStringToInt(t[i].ToString());
                 string str;
                 if (DS10Constants.RENGE_TYPE_PM == type)
                 {
                     // Value 230.0 with Range 5.0 gives "225 - 235", formatted with the current
                     // culture.
-                    str = string.Format("{0} - {1}", val - ranage, val + ranage);
+                    str = string.Format("{0} - {1}", val - range, val + range);
                     arrayList.Add(str);
                 }
                 else if (DS10Constants.RENGE_TYPE_MAX == type)
@@ -537,9 +537,9 @@ namespace DS10
             const int TITLE_OFFSET = 1;
             const int COLUMN_TITLE_OFFSET = 1;
 
-            // SerchDataTitle returns 0 both when nothing matches and when the title is on the
+            // SearchDataTitle returns 0 both when nothing matches and when the title is on the
             // first line, so a section that starts the file is not found.
-            int pos = SerchDataTitle(DS10Constants.ANALYZE_DATA_TITLE, lines);
+            int pos = SearchDataTitle(DS10Constants.ANALYZE_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;
@@ -581,7 +581,7 @@ namespace DS10
         /// Returns the index of the first line equal to strHeader, compared whole and
         /// case-sensitively, or 0 when no line matches.
         /// </summary>
-        private int SerchDataTitle(string strHeader, string[] lines)
+        private int SearchDataTitle(string strHeader, string[] lines)
         {
             int iEnd = lines.Length;
             if (iEnd < 1)
@@ -881,10 +881,10 @@ namespace DS10
         private void MakeDefaultDBFile_OvenData(string dbFolderName)
         {
             string filePath = dbFolderName + OVEN_SET_TBL;
-            MakeOvenSetTblDafaultData(filePath, OVEN_SET_TBL_HEADER);
+            MakeOvenSetTblDefaultData(filePath, OVEN_SET_TBL_HEADER);
         }
 
-        private void MakeOvenSetTblDafaultData(string fileName, string sHeader)
+        private void MakeOvenSetTblDefaultData(string fileName, string sHeader)
         {
             StreamWriter sw = null;
             try
@@ -1056,7 +1056,7 @@ namespace DS10
             const int TITLE_OFFSET = 1;
             const int COLUMN_TITLE_OFFSET = 1;
 
-            int pos = SerchDataTitle(DS10Constants.OVEN_DATA_TITLE, lines);
+            int pos = SearchDataTitle(DS10Constants.OVEN_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;
@@ -1187,10 +1187,10 @@ namespace DS10
         private void MakeDefaultDBFile_ReflowData(string dbFolderName)
         {
             string filePath = dbFolderName + REFLOW_SET_TBL;
-            MakeReflowSetTblDafaultData(filePath, REFLOW_SET_TBL_HEADER);
+            MakeReflowSetTblDefaultData(filePath, REFLOW_SET_TBL_HEADER);
         }
 
-        private void MakeReflowSetTblDafaultData(string fileName, string sHeader)
+        private void MakeReflowSetTblDefaultData(string fileName, string sHeader)
         {
             StreamWriter sw = null;
             try
@@ -1348,7 +1348,7 @@ namespace DS10
             const int TITLE_OFFSET = 1;
             const int COLUMN_TITLE_OFFSET = 1;
 
-            int pos = SerchDataTitle(DS10Constants.REFLOW_DATA_TITLE, lines);
+            int pos = SearchDataTitle(DS10Constants.REFLOW_DATA_TITLE, lines);
             if (pos < 1)
             {
                 return false;

@@ -53,7 +53,7 @@ namespace DS10
         /// </remarks>
         private void DataReceptionBt_Click(object sender, EventArgs e)
         {
-            ((Tab1_Form)this.Parent).DataRecive(sender, e);
+            ((Tab1_Form)this.Parent).DataReceive(sender, e);
         }
 
         /// <summary>
@@ -77,13 +77,13 @@ namespace DS10
 
         private void DataLoad_Click(object sender, EventArgs e)
         {
-            AnalyzeDataItem aItemTmp1;
+            AnalyzeDataItem item;
             string sTitle, sMsg;
 
-           aItemTmp1 = DS10Constants.GetAnalyzeDataItem();
+           item = DS10Constants.GetAnalyzeDataItem();
 
            //dual graph's data filename read
-           if (DS10Constants.IS_DUAL_GRAPH_USE && DS10Constants.IS_DUAL_GRAPH && aItemTmp1.IsData())
+           if (DS10Constants.IS_DUAL_GRAPH_USE && DS10Constants.IS_DUAL_GRAPH && item.IsData())
            {
                       // In dual graph mode with data already loaded, the second data set is read
                       // instead, and no save prompt is shown.
@@ -91,7 +91,7 @@ namespace DS10
                       return;
             }
            //dual graph's cancel let's go back to normal graph form.
-           if (aItemTmp1.IsData())
+           if (item.IsData())
             {
                 // 編集中はセーブを行う
                 sTitle = Resources.FileIO_Msg5;
@@ -107,7 +107,7 @@ namespace DS10
             //
             FileIO cFile = new FileIO();
             // The list view is refreshed only when the file was read.
-            if (cFile.ReadMaurementFile())
+            if (cFile.ReadMeasurementFile())
             {
                 ((Tab1_Form)this.Parent).UpDateListView();
             }
@@ -117,7 +117,7 @@ namespace DS10
         {
             FileIO cFile = new FileIO();
             // The dual graph is shown only when the read succeeded.
-            if (cFile.ReadMaurementFile_Dual())
+            if (cFile.ReadMeasurementFile_Dual())
             {
                 ((Tab1_Form)this.Parent).DisplayDualGraph();
             }
@@ -138,33 +138,33 @@ namespace DS10
         /// </summary>
         private void SetButtonText()
         {
-            Font font1;
+            Font font;
 
             // One bold 10 point font is shared by all seven buttons and overrides the 14.25 point
             // designer font.
-            font1 = new Font(DS10Constants.GetFontName(), DS10Constants.CTRL_FONT_SIZE, System.Drawing.FontStyle.Bold);
+            font = new Font(DS10Constants.GetFontName(), DS10Constants.CTRL_FONT_SIZE, System.Drawing.FontStyle.Bold);
 
             // Data Receptionボタン名称
             this.DataReceptionBt.Text = Resources.CtrlPanel_Button1;
-            this.DataReceptionBt.Font = font1;
+            this.DataReceptionBt.Font = font;
             // Data Saveボタン名称
             this.DataSave.Text = Resources.CtrlPanel_Button2;
-            this.DataSave.Font = font1;
+            this.DataSave.Font = font;
             // Data Loadボタン名称
             this.DataLoad.Text = Resources.CtrlPanel_Button3;
-            this.DataLoad.Font = font1;
+            this.DataLoad.Font = font;
             // Memory Unit Data Clear
             this.MemAllClr.Text = Resources.CtrlPanel_Button4;
-            this.MemAllClr.Font = font1;
+            this.MemAllClr.Font = font;
             // Data Print
             this.buDataPrint.Text = Resources.CtrlPanel_Button5;
-            this.buDataPrint.Font = font1;
+            this.buDataPrint.Font = font;
             // Form Print
             this.buFormPrint.Text = Resources.CtrlPanel_Button6;
-            this.buFormPrint.Font = font1;
+            this.buFormPrint.Font = font;
             // Application End
             this.EndBt.Text = Resources.CtrlPanel_Button7;
-            this.EndBt.Font = font1;
+            this.EndBt.Font = font;
         }
         /// <summary>
         /// Init Dual Graph

@@ -243,7 +243,7 @@ namespace DS10
 		/// NG表示があるか判定する。
 		/// </summary>
 		/// <returns>NG表示があるか判定する。</returns>
-		public static bool isNGDsiplay()
+		public static bool isNGDisplay()
 		{
 			if (0 == NG_DISPLAY)
 			{
@@ -251,7 +251,7 @@ namespace DS10
 			}
 			return false;
 		}
-		public static int GetNGDsplay()
+		public static int GetNGDisplay()
 		{
 			return NG_DISPLAY;
 		}
@@ -280,14 +280,14 @@ namespace DS10
 		/// <summary>
 		/// データファイル保存ルート
 		/// </summary>
-		private static string FILE_DATA_FOLER = "C:\\";
+		private static string FILE_DATA_FOLDER = "C:\\";
 		/// <summary>
 		/// データファイル保存ルート取得
 		/// </summary>
 		/// <returns>データファイル保存ルート</returns>
 		public static string GetFileDataFolder()
 		{
-			return FILE_DATA_FOLER;
+			return FILE_DATA_FOLDER;
 		}
 		/// <summary>
 		/// データファイル保存ルートを設定
@@ -295,7 +295,7 @@ namespace DS10
 		/// <param name="folder">データファイル保存ルート</param>
 		public static void SetFileDataFolder(string folder)
 		{
-			FILE_DATA_FOLER = folder;
+			FILE_DATA_FOLDER = folder;
 		}
 
 		/// <summary>
@@ -326,7 +326,7 @@ namespace DS10
 		public static void SetMainUnitIniData(INIFileIO iniFile)
 		{
 			// Settings are read by fixed INI index.
-			FILE_DATA_FOLER = iniFile.ReadINIFile(INIFileSettings.INI_FILE_DATA_FOLDER);
+			FILE_DATA_FOLDER = iniFile.ReadINIFile(INIFileSettings.INI_FILE_DATA_FOLDER);
 			// Language and NG flag are taken as read with no range check; an unknown language gets
 			// the US font and the non-Japanese, non-Chinese layouts.
 			OS_LANG = iniFile.ReadINIFileINT(INIFileSettings.INI_DISPLAY_LANGUAGE);
@@ -813,7 +813,7 @@ namespace DS10
 		/// <summary>
 		/// Font size used for the judgement list when IS_WIN7_BIG_SCREEN is set.
 		/// </summary>
-		public static float IS_WIN7_BIG_SCREEN_FONT_SIZE = 7.0f;
+		public static float WIN7_BIG_SCREEN_FONT_SIZE = 7.0f;
 		#endregion
 
 	}

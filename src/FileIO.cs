@@ -26,7 +26,7 @@ namespace DS10
         /// グラフ表示用計測データファイル読込 2系統版
         /// </summary>
         /// <returns>true: success/false: cancel or failed</returns>
-        public bool ReadMaurementFile_Dual()
+        public bool ReadMeasurementFile_Dual()
         {
             string line = string.Empty;     //行読込み用
 
@@ -41,7 +41,7 @@ namespace DS10
                 return false;
             }
 
-            return (ReadMaurementFile_DS10_Dual(line));
+            return (ReadMeasurementFile_DS10_Dual(line));
         }
 
         /// <summary>
@@ -49,7 +49,7 @@ namespace DS10
         /// </summary>
         /// <param name="fileName">ファイル名</param>
         /// <returns></returns>
-        private bool ReadMaurementFile_DS10_Dual(string fileName)
+        private bool ReadMeasurementFile_DS10_Dual(string fileName)
         {
             string line = string.Empty;     //行読込み用
 
@@ -229,7 +229,7 @@ namespace DS10
         /// グラフ表示用計測データファイル読込
         /// </summary>
         /// <returns>true: success/false: cancel or failed</returns>
-        public bool ReadMaurementFile()
+        public bool ReadMeasurementFile()
         {
             string fileName = string.Empty;
 

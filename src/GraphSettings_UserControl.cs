@@ -22,9 +22,9 @@ namespace DS10
 			// この呼び出しは Windows.Forms フォーム デザイナで必要です。
 			InitializeComponent();
 			InitCtrl();
-			InitNumric();
+			InitNumeric();
 
-			// The handlers are attached only after InitNumric has set the starting values, so
+			// The handlers are attached only after InitNumeric has set the starting values, so
 			// loading the stored maximums does not fire SetGraphMaxX/SetGraphMaxY. A stored value
 			// that is out of range is replaced on screen but is not written back until the user
 			// changes the box.
@@ -161,7 +161,7 @@ namespace DS10
 			}
 		}
 
-		private void InitNumric()
+		private void InitNumeric()
 		{
 			int val = 0;
 			// X runs from 60 to 600 in steps of 60. Assigning an out-of-range Value throws

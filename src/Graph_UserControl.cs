@@ -41,11 +41,11 @@ namespace DS10
             {
                 // The dual chart takes its ranges from the parent instead of auto-scaling, so both
                 // charts show the same window. The ranges are set before the points are added.
-                SynchrSacle();
+                SynchronizeScale();
                 DrawProfile();
             }
         }
-        private void SynchrSacle()
+        private void SynchronizeScale()
         {
             Prof.ChartAreas[0].AxisX.Maximum = ((Tab1_Form)Parent).GetGraphXMax();
             Prof.ChartAreas[0].AxisX.Minimum = ((Tab1_Form)Parent).GetGraphXMin();
@@ -75,7 +75,7 @@ namespace DS10
 
         public void UpDate_DualGraph_Scale()
         {
-            SynchrSacle();
+            SynchronizeScale();
         }
         private ToolStripStatusLabel toolStripStatusLabel_S1;
 
@@ -84,13 +84,13 @@ namespace DS10
         private ToolStripStatusLabel toolStripStatusLabel_S3;
         private ToolStripStatusLabel toolStripStatusLabel2;
 
-        private ToolStripMenuItem mItem;
+        private ToolStripMenuItem mGraphItem;
 
-        private ToolStripMenuItem mSubItem1;
+        private ToolStripMenuItem mZoomItem;
 
-        private ToolStripMenuItem mSubItem2;
+        private ToolStripMenuItem mAutoScaleItem;
         private bool mbOnGraphLine;
-        private ToolStripMenuItem mSubItem3;
+        private ToolStripMenuItem mCrossLineItem;
 
         private void  DispMousePos(object sender, MouseEventArgs e)
         {
@@ -152,14 +152,14 @@ namespace DS10
             Display_OK_NG(g);
 
 
-            Axis aXis = Prof.ChartAreas[0].AxisX;
-            Axis aYis = Prof.ChartAreas[0].AxisY;
+            Axis axisX = Prof.ChartAreas[0].AxisX;
+            Axis axisY = Prof.ChartAreas[0].AxisY;
 
-            double xmin = aXis.ValueToPixelPosition(aXis.Minimum);
-            double xmax = aXis.ValueToPixelPosition(aXis.Maximum);
+            double xmin = axisX.ValueToPixelPosition(axisX.Minimum);
+            double xmax = axisX.ValueToPixelPosition(axisX.Maximum);
 
-            double ymax = aYis.ValueToPixelPosition(aYis.Maximum);
-            double ymin = aYis.ValueToPixelPosition(aYis.Minimum);
+            double ymax = axisY.ValueToPixelPosition(axisY.Maximum);
+            double ymin = axisY.ValueToPixelPosition(axisY.Minimum);
 
             // mPoint starts at (0,0), left of the plot area, because InnerPlotPosition.X is 8 %.
             // Nothing is drawn until the crosshair has tracked the mouse inside the plot.
@@ -213,7 +213,7 @@ namespace DS10
                 dispStr = DS10.Properties.Resources.String_OK;
             }
             SolidBrush solidBrush = null;
-            if (DS10Constants.isNGDsiplay())
+            if (DS10Constants.isNGDisplay())
             {
                 if (isJudgeOk)
                 {
@@ -451,19 +451,19 @@ namespace DS10
             }
 
             // Integer division gives whole seconds of log. With SampTime 100 there are 10 samples
-            // per second, so 1250 samples give i = 125.
-            int i = pfdnum * SampTime / 1000;
-            if (i < 60)
+            // per second, so 1250 samples give sec = 125.
+            int sec = pfdnum * SampTime / 1000;
+            if (sec < 60)
             {
                 Prof.ChartAreas[0].AxisX.Maximum = 60;
             }
             else 
             {
-                // The X maximum goes to the minute boundary above the log length. 125 s gives i2 =
+                // The X maximum goes to the minute boundary above the log length. 125 s gives min =
                 // 2, so the maximum is 180; exactly 120 s also gives 180. Anything under a minute
                 // stays at 60.
-                int i2 = i / 60;
-                Prof.ChartAreas[0].AxisX.Maximum = i2 * 60 + 60;
+                int min = sec / 60;
+                Prof.ChartAreas[0].AxisX.Maximum = min * 60 + 60;
             }
 
 
@@ -510,20 +510,20 @@ namespace DS10
                 // マウスポインタが指す位置にコンテクストメニューを表示する
                 contextMenuStrip1.Show(Prof, clientPoint);
 
-                if (mSubItem1 != null)
+                if (mZoomItem != null)
                 {
                     // Check marks are refreshed from current state on every open. The auto flag is
                     // shared through DS10Constants, so another chart may have changed it.
-                    mSubItem1.Checked = mGraphMag;
+                    mZoomItem.Checked = mGraphMag;
                 }
 
-                if (mSubItem2 != null)
+                if (mAutoScaleItem != null)
                 {
-                    mSubItem2.Checked = (DS10Constants.IsGraphAuto());
+                    mAutoScaleItem.Checked = (DS10Constants.IsGraphAuto());
                 }
-                if (mSubItem3 != null)
+                if (mCrossLineItem != null)
                 {
-                    mSubItem3.Checked = mbOnGraphLine;
+                    mCrossLineItem.Checked = mbOnGraphLine;
                 }
             }
         }
@@ -663,26 +663,26 @@ namespace DS10
         private void InitGraphMenu()
         {
             contextMenuStrip1.Items.Clear();
-            mItem = new ToolStripMenuItem();
-            mItem.Text = DS10.Properties.Resources.Graph_Menu1;
-            mSubItem1 = new ToolStripMenuItem();
-            mSubItem1.Text = DS10.Properties.Resources.Graph_Menu2;
-            mSubItem1.Click += new EventHandler(contextMenuStrip_SubMenu1Click);
-            mItem.DropDownItems.Add(mSubItem1);
-            mSubItem2 = new ToolStripMenuItem();
-            mSubItem2.Text = DS10.Properties.Resources.Graph_Menu3;
-            mSubItem2.Click += new EventHandler(contextMenuStrip_SubMenu2Click);
-            mItem.DropDownItems.Add(mSubItem2);
-            contextMenuStrip1.Items.Add(mItem);
+            mGraphItem = new ToolStripMenuItem();
+            mGraphItem.Text = DS10.Properties.Resources.Graph_Menu1;
+            mZoomItem = new ToolStripMenuItem();
+            mZoomItem.Text = DS10.Properties.Resources.Graph_Menu2;
+            mZoomItem.Click += new EventHandler(contextMenuStrip_ZoomClick);
+            mGraphItem.DropDownItems.Add(mZoomItem);
+            mAutoScaleItem = new ToolStripMenuItem();
+            mAutoScaleItem.Text = DS10.Properties.Resources.Graph_Menu3;
+            mAutoScaleItem.Click += new EventHandler(contextMenuStrip_AutoScaleClick);
+            mGraphItem.DropDownItems.Add(mAutoScaleItem);
+            contextMenuStrip1.Items.Add(mGraphItem);
 
-            mSubItem3 = new ToolStripMenuItem();
-            mSubItem3.Text = DS10.Properties.Resources.Graph_Menu4;
-            mSubItem3.Click += new EventHandler(contextMenuStrip_SubMenu3Click);
-            mItem.DropDownItems.Add(mSubItem3);
-            contextMenuStrip1.Items.Add(mItem);
+            mCrossLineItem = new ToolStripMenuItem();
+            mCrossLineItem.Text = DS10.Properties.Resources.Graph_Menu4;
+            mCrossLineItem.Click += new EventHandler(contextMenuStrip_CrossLineClick);
+            mGraphItem.DropDownItems.Add(mCrossLineItem);
+            contextMenuStrip1.Items.Add(mGraphItem);
         }
 
-        private void contextMenuStrip_SubMenu1Click(object sender, EventArgs e)
+        private void contextMenuStrip_ZoomClick(object sender, EventArgs e)
         {
             if (mGraphMag)
             {
@@ -707,7 +707,7 @@ namespace DS10
             }
         }
 
-        private void contextMenuStrip_SubMenu2Click(object sender, EventArgs e)
+        private void contextMenuStrip_AutoScaleClick(object sender, EventArgs e)
         {
             bool bAuto =DS10Constants.IsGraphAuto();
 
@@ -731,7 +731,7 @@ namespace DS10
             }
         }
 
-        private void contextMenuStrip_SubMenu3Click(object sender, EventArgs e)
+        private void contextMenuStrip_CrossLineClick(object sender, EventArgs e)
         {
             if (mbOnGraphLine)
             {

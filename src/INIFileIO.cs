@@ -39,10 +39,10 @@ namespace DS10
 		public void Read()
 		{
 			INIFile mIniFile = new INIFile(this.getINIFileName());
-			string str2 = mIniFile[INIFileSettings.INI_STR[0,0], INIFileSettings.INI_STR[0,1]];
+			string str = mIniFile[INIFileSettings.INI_STR[0,0], INIFileSettings.INI_STR[0,1]];
 			// Only DATA_FOLDER decides whether the file counts as present. If it is empty, all
 			// settings are replaced by defaults and written out, even when other keys exist.
-			if (str2 == string.Empty)
+			if (str == string.Empty)
 			{
 				MakeDefaultList();
 				Write();
@@ -54,8 +54,8 @@ namespace DS10
 				// Double readers turn into 0.
 				for (int i=0; i<INIFileSettings.INI_DATA_SIZE; i++)
 				{
-					str2 = mIniFile[INIFileSettings.INI_STR[i,0], INIFileSettings.INI_STR[i,1]];
-					mIniDataList.Add(str2);
+					str = mIniFile[INIFileSettings.INI_STR[i,0], INIFileSettings.INI_STR[i,1]];
+					mIniDataList.Add(str);
 				}
 			}
 		}

@@ -60,9 +60,9 @@ namespace DS10
             // The cell already shows the range type's label.
             Text = item.SubItems[subitem_index].Text;
 
-            LostFocus += new EventHandler(textbox_LostFocus);
+            LostFocus += new EventHandler(comboBox_LostFocus);
             ImeMode = System.Windows.Forms.ImeMode.NoControl;
-            KeyDown += new System.Windows.Forms.KeyEventHandler(textbox_KeyDown);
+            KeyDown += new System.Windows.Forms.KeyEventHandler(comboBox_KeyDown);
             Focus();
 
             // Attached last so that setting Text above does not end the edit at once.
@@ -86,7 +86,7 @@ namespace DS10
             }
         }
 
-        private void textbox_KeyDown(object sender,
+        private void comboBox_KeyDown(object sender,
                                      System.Windows.Forms.KeyEventArgs e)
         {
             if (e.KeyCode == System.Windows.Forms.Keys.Return)
@@ -99,7 +99,7 @@ namespace DS10
             }
         }
 
-        private void textbox_LostFocus(Object sender, EventArgs e)
+        private void comboBox_LostFocus(Object sender, EventArgs e)
         {
             Finish(this.Text);
         }

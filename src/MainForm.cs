@@ -100,7 +100,7 @@ namespace DS10
             DisplayFormInCenter(mProgressForm);
             mProgressForm.Show(this);
 
-            SatrtCommunication(mPortName);
+            StartCommunication(mPortName);
         }
 
         public void startCom_Thread_End(bool bOK)
@@ -139,7 +139,7 @@ namespace DS10
         /// The code after the await resumes on the UI thread, which is where closing the progress
         /// form and showing message boxes happens.
         /// </summary>
-        public async void SatrtCommunication(string portName)
+        public async void StartCommunication(string portName)
         {
             // Progress and the stop flag are reset before the job starts, so a cancel left over
             // from an earlier run does not end this one at once.
@@ -147,7 +147,7 @@ namespace DS10
             DS10Constants.CommPortStopIs(false);
             
             bool bresult;
-            bresult = await SatrtCommunicationJob(portName);
+            bresult = await StartCommunicationJob(portName);
 
             if (bresult)
             {
@@ -173,7 +173,7 @@ namespace DS10
 
         }
 
-        private async System.Threading.Tasks.Task<bool> SatrtCommunicationJob(string portName)
+        private async System.Threading.Tasks.Task<bool> StartCommunicationJob(string portName)
         {
             return await System.Threading.Tasks.Task.Run(() =>
             {
@@ -385,12 +385,12 @@ namespace DS10
 
            
 
-            // The length of the summary line picks its parser: 42 characters for ReciveCommData2,
-            // 36 for ReciveCommData. Shorter lines and other lengths get different messages, and
+            // The length of the summary line picks its parser: 42 characters for ReceiveCommData2,
+            // 36 for ReceiveCommData. Shorter lines and other lengths get different messages, and
             // the port is closed on every failing path.
             if (sResult.Length == DS10Constants.COMM_ONE_LINE_SIZE2)
             {
-                if (!ReciveCommData2(sResult))
+                if (!ReceiveCommData2(sResult))
                 {
                     port.Close();
                     return (false);
@@ -398,7 +398,7 @@ namespace DS10
             }
             else if (sResult.Length == DS10Constants.COMM_ONE_LINE_SIZE)
             {
-                if (!ReciveCommData(sResult))
+                if (!ReceiveCommData(sResult))
                 {
                     return (false);
                 }
@@ -513,7 +513,7 @@ namespace DS10
             sTime = nSec.ToString() + ":" + nMin.ToString("D2") + "." + nHSec.ToString("D2");
 
 
-            // Slot 0 was filled with "0" by ReciveCommData or ReciveCommData2. The run time
+            // Slot 0 was filled with "0" by ReceiveCommData or ReceiveCommData2. The run time
             // replaces it only after the body has been read.
             DS10Constants.GetAnalyzeDataItem().Item[0] = sTime;
             DateTime NowTime = DateTime.Now;
@@ -1389,7 +1389,7 @@ namespace DS10
             // start, and flags are stored as 1 or 0. Nothing reaches the file until Write at the
             // end.
             mIniFile.WriteINIFileINT(INIFileSettings.INI_DISPLAY_LANGUAGE, DS10Constants.OS_LANG);
-            mIniFile.WriteINIFileINT(INIFileSettings.INI_JUDGE_NG_DISPLAY, DS10Constants.GetNGDsplay());
+            mIniFile.WriteINIFileINT(INIFileSettings.INI_JUDGE_NG_DISPLAY, DS10Constants.GetNGDisplay());
            
             //DPGraph 
             mIniFile.WriteINIFileINT(INIFileSettings.INI_GRAPH_AUTO_SCALE, DS10Constants.GetGraphAuto());
@@ -1494,7 +1494,7 @@ namespace DS10
         /// <summary>
         /// [DATA RECEPTION] ボタン
         /// </summary>
-        public void DataRecive(object sender, System.EventArgs e)
+        public void DataReceive(object sender, System.EventArgs e)
         {
             DataReceptionBt_Click(sender, e);
         }
@@ -1662,7 +1662,7 @@ namespace DS10
         /// are kept as text. Three at 24, 28 and 32 are read as tenths, so "245" shows as 24.5.
         /// Item 0 is a placeholder for the run time.
         /// </summary>
-        private bool ReciveCommData(string line)
+        private bool ReceiveCommData(string line)
         {
             if (line.Length != DS10Constants.COMM_ONE_LINE_SIZE)
             {
@@ -1675,14 +1675,14 @@ namespace DS10
             sGetLine[2] = line.Substring(16, 3);
             sGetLine[3] = line.Substring(20, 3);
 
-            int tempMax = DS10Constants.getStringToInt(line.Substring(24, 3));
-            sGetLine[4] = String.Format("{0:f1}", tempMax * 0.1);
+            int dip1Time = DS10Constants.getStringToInt(line.Substring(24, 3));
+            sGetLine[4] = String.Format("{0:f1}", dip1Time * 0.1);
 
-            int tempMin = DS10Constants.getStringToInt(line.Substring(28, 3));
-            sGetLine[5] = String.Format("{0:f1}", tempMin * 0.1);
+            int dip2Time = DS10Constants.getStringToInt(line.Substring(28, 3));
+            sGetLine[5] = String.Format("{0:f1}", dip2Time * 0.1);
 
-            int gradient = DS10Constants.getStringToInt(line.Substring(32, 3));
-            sGetLine[6] = String.Format("{0:f1}", gradient * 0.1);
+            int totalDipTime = DS10Constants.getStringToInt(line.Substring(32, 3));
+            sGetLine[6] = String.Format("{0:f1}", totalDipTime * 0.1);
 
             DS10Constants.GetAnalyzeDataItem().Item = sGetLine;
 
@@ -1716,7 +1716,7 @@ namespace DS10
         /// </summary>
         /// <param name="line"></param>
         /// <returns></returns>
-        private bool ReciveCommData2(string line)
+        private bool ReceiveCommData2(string line)
         {
             // The 42-character layout has three 5-character values at 12, 18 and 24, formatted by
             // CheckDecimalPoint, and three 3-character tenths values at 30, 34 and 38. A line
@@ -1735,14 +1735,14 @@ namespace DS10
             sGetLine[3] = line.Substring(24, 5);
             sGetLine[3] = CheckDecimalPoint(sGetLine[3]);
 
-            int tempMax = DS10Constants.getStringToInt(line.Substring(30, 3));
-            sGetLine[4] = String.Format("{0:f1}", tempMax * 0.1);
+            int dip1Time = DS10Constants.getStringToInt(line.Substring(30, 3));
+            sGetLine[4] = String.Format("{0:f1}", dip1Time * 0.1);
 
-            int tempMin = DS10Constants.getStringToInt(line.Substring(34, 3));
-            sGetLine[5] = String.Format("{0:f1}", tempMin * 0.1);
+            int dip2Time = DS10Constants.getStringToInt(line.Substring(34, 3));
+            sGetLine[5] = String.Format("{0:f1}", dip2Time * 0.1);
 
-            int gradient = DS10Constants.getStringToInt(line.Substring(38, 3));
-            sGetLine[6] = String.Format("{0:f1}", gradient * 0.1);
+            int totalDipTime = DS10Constants.getStringToInt(line.Substring(38, 3));
+            sGetLine[6] = String.Format("{0:f1}", totalDipTime * 0.1);
 
             if (!CheckRcvData(sGetLine))
             {

@@ -71,7 +71,7 @@ namespace DS10
 			listView1.Font = f_r;
 			// The big-screen font replaces the 10 pt font set just above.
 			if(DS10Constants.IS_WIN7_BIG_SCREEN){
-				listView1.Font = new Font(DS10Constants.GetFontName(), DS10Constants.IS_WIN7_BIG_SCREEN_FONT_SIZE);
+				listView1.Font = new Font(DS10Constants.GetFontName(), DS10Constants.WIN7_BIG_SCREEN_FONT_SIZE);
 			}
 		}
 
@@ -103,7 +103,7 @@ namespace DS10
 				// 解析結果とある場合はアイテム追加
 				listView1.Items[i].SubItems.Add(item.Item[i]);
 				// NG は赤色で表示
-				if(!judge[i] && DS10Constants.isNGDsiplay()) {
+				if(!judge[i] && DS10Constants.isNGDisplay()) {
 					// Without turning UseItemStyleForSubItems off, the subitem ForeColor is
 					// ignored. Only the value column turns red.
 					listView1.Items[i].UseItemStyleForSubItems = false;

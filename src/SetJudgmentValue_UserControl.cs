@@ -121,7 +121,7 @@ namespace DS10
             // size, 7 pt unless changed.
             if (DS10Constants.IS_WIN7_BIG_SCREEN) // 20231115
             {
-                listView1.Font = new System.Drawing.Font(DS10Constants.GetFontName(), DS10Constants.IS_WIN7_BIG_SCREEN_FONT_SIZE);
+                listView1.Font = new System.Drawing.Font(DS10Constants.GetFontName(), DS10Constants.WIN7_BIG_SCREEN_FONT_SIZE);
             }
 
             xPos = 0;
@@ -367,7 +367,7 @@ namespace DS10
         public void UpdateListViewSize(int parentWidth, int parentHeight)
         {
             int sumSize = 0;
-            int pluseValue = 0;
+            int plusValue = 0;
 
             // Zero or negative widths are ignored, leaving the previous layout in place.
             if (parentWidth <= 0)
@@ -391,8 +391,8 @@ namespace DS10
             }
             // Height is the sum of row heights plus a fixed 28 pixels, e.g. five 17-pixel rows
             // give 85 + 28 = 113.
-            pluseValue = 28;
-            listView1.Height = sumSize + pluseValue;
+            plusValue = 28;
+            listView1.Height = sumSize + plusValue;
         }
 
 

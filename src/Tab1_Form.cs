@@ -15,11 +15,11 @@ namespace DS10
 		/// Second graph, constructed with 1 where the main graph uses 0; hidden until
 		/// StartDualGraph(true).
 		/// </summary>
-		private Graph_UserControl mCtrl6;
+		private Graph_UserControl mDualGraph;
 
-		private MeasureListView_UserControl mCtrl;
-		private CtrlPanel_UserControl mCtrl2;
-		private Graph_UserControl mCtrl3;
+		private MeasureListView_UserControl mMeasureList;
+		private CtrlPanel_UserControl mCtrlPanel;
+		private Graph_UserControl mGraph;
 		private System.ComponentModel.IContainer components;
 		private System.Windows.Forms.Label label1;
 
@@ -27,9 +27,9 @@ namespace DS10
 		/// These handlers cast Parent to MainForm, so this form must be hosted inside MainForm;
 		/// with no parent or another parent type they throw.
 		/// </summary>
-		public void DataRecive(object sender, System.EventArgs e)
+		public void DataReceive(object sender, System.EventArgs e)
 		{
-			((MainForm)this.Parent).DataRecive(sender, e);
+			((MainForm)this.Parent).DataReceive(sender, e);
 		}
 		public void AppEnd(object sender, System.EventArgs e)
 		{
@@ -56,28 +56,28 @@ namespace DS10
 			((MainForm)this.Parent).FormPrint(sender, e);
 		}
 
-		private void MakeUserCtrl2()
+		private void MakeDualGraph()
 		{
-			mCtrl6 = new Graph_UserControl(1);
-			this.Controls.Add(mCtrl6);
+			mDualGraph = new Graph_UserControl(1);
+			this.Controls.Add(mDualGraph);
 		}
 
 		/// <summary>
 		/// Parks the second graph in the lower half and hides it, so every full relayout turns the
 		/// dual display off.
 		/// </summary>
-		private void MoveCtrlPos2()
+		private void MoveDualGraphPos()
         {
 			int w, h, x, y;
 			h = this.Height / 2;
-			w = ((MainForm)this.Parent).ClientSize.Width - mCtrl.Width;
+			w = ((MainForm)this.Parent).ClientSize.Width - mMeasureList.Width;
 
 			y = h;
 			x = ((MainForm)this.Parent).GetTabCtrlWidth();
 
-			mCtrl6.SetBounds(x, y, w, h);
-			mCtrl6.BorderStyle = BorderStyle.None;
-			mCtrl6.Visible = false;
+			mDualGraph.SetBounds(x, y, w, h);
+			mDualGraph.BorderStyle = BorderStyle.None;
+			mDualGraph.Visible = false;
 		}
 
 		/// <summary>
@@ -89,34 +89,34 @@ namespace DS10
 		{
 			int w, h, x, y;
 			h = this.Height / 2;
-			w = ((MainForm)this.Parent).ClientSize.Width - mCtrl.Width;
+			w = ((MainForm)this.Parent).ClientSize.Width - mMeasureList.Width;
 
 			y = h;
 			x = ((MainForm)this.Parent).GetTabCtrlWidth();
 
-			mCtrl6.SetBounds(x, y, w, h);
-			mCtrl6.BorderStyle = BorderStyle.Fixed3D;       
+			mDualGraph.SetBounds(x, y, w, h);
+			mDualGraph.BorderStyle = BorderStyle.Fixed3D;       
 
 			y = 0;
 
             if (bStart)
             {
-				mCtrl6.Visible = true;
-				mCtrl3.SetBounds(x, y, w, h);
+				mDualGraph.Visible = true;
+				mGraph.SetBounds(x, y, w, h);
 
-				mCtrl6.UpDate_DualGraph_Scale();
+				mDualGraph.UpDate_DualGraph_Scale();
 			}
 			else
 			{
-				mCtrl6.Visible = false;
+				mDualGraph.Visible = false;
 				h = this.Height;
-				mCtrl3.SetBounds(x, y, w, h);
+				mGraph.SetBounds(x, y, w, h);
 			}
 		}
 
 		public void DisplayDualGraph()
 		{
-			mCtrl6.UpDate_DualGraph();
+			mDualGraph.UpDate_DualGraph();
 		}
 
 		/// <summary>
@@ -124,22 +124,22 @@ namespace DS10
 		/// </summary>
 		public double GetGraphXMax()
         {
-			return mCtrl3.GetGraphXMax();
+			return mGraph.GetGraphXMax();
 		}
 
 		public double GetGraphXMin()
 		{
-			return mCtrl3.GetGraphXMin();
+			return mGraph.GetGraphXMin();
 		}
 
 		public double GetGraphYMax()
 		{
-			return mCtrl3.GetGraphYMax();
+			return mGraph.GetGraphYMax();
 		}
 
 		public double GetGraphYMin()
 		{
-			return mCtrl3.GetGraphYMin();
+			return mGraph.GetGraphYMin();
 		}
 
 		/// <summary>
@@ -148,7 +148,7 @@ namespace DS10
 		/// </summary>
 		public void StartDualGraph()
         {
-			mCtrl2.StartDualGraph();
+			mCtrlPanel.StartDualGraph();
 		}
 
 		public Tab1_Form()
@@ -179,23 +179,23 @@ namespace DS10
 		{
 			MoveCtrlPos();
 
-			mCtrl.InitUserCtrl();
-			mCtrl2.InitUserCtrl();
-			mCtrl3.InitUserCtrl();
+			mMeasureList.InitUserCtrl();
+			mCtrlPanel.InitUserCtrl();
+			mGraph.InitUserCtrl();
 		}
 
 		private void MakeUserCtrl()
 		{
-			mCtrl = new MeasureListView_UserControl();
-			this.Controls.Add(mCtrl);
+			mMeasureList = new MeasureListView_UserControl();
+			this.Controls.Add(mMeasureList);
 
-			mCtrl2 = new CtrlPanel_UserControl();
-			this.Controls.Add(mCtrl2);
+			mCtrlPanel = new CtrlPanel_UserControl();
+			this.Controls.Add(mCtrlPanel);
 
-			mCtrl3 = new Graph_UserControl(0);
-			this.Controls.Add(mCtrl3);
+			mGraph = new Graph_UserControl(0);
+			this.Controls.Add(mGraph);
 
-			MakeUserCtrl2();
+			MakeDualGraph();
 		}
 		private void MoveCtrlPos()
 		{
@@ -208,31 +208,31 @@ namespace DS10
 		    int yPos = DS10Constants.TAB_CTRL_HEIGHT + 2 * xPos;
 
 		    // list
-		    mCtrl.Bounds = new Rectangle(xPos, yPos, width, height);
-		    mCtrl.UpdateListViewSize(width, height);
+		    mMeasureList.Bounds = new Rectangle(xPos, yPos, width, height);
+		    mMeasureList.UpdateListViewSize(width, height);
 
-		    // chart2
+		    // control panel
 		    height = 230;
 		    // Uses the list height after UpdateListViewSize, so the panel follows whatever height
 		    // that call leaves.
-		    yPos += mCtrl.Height + space;
-		    mCtrl2.Bounds = new Rectangle(xPos, yPos, width, height);
-		    mCtrl2.BorderStyle = BorderStyle.FixedSingle;
+		    yPos += mMeasureList.Height + space;
+		    mCtrlPanel.Bounds = new Rectangle(xPos, yPos, width, height);
+		    mCtrlPanel.BorderStyle = BorderStyle.FixedSingle;
 
 		    // Graph
 		    int xleft;
 		    // The graph fills the parent width not taken by the list and starts at the tab control
 		    // width.
-		    width = this.Parent.ClientSize.Width - mCtrl.Width;
+		    width = this.Parent.ClientSize.Width - mMeasureList.Width;
 		    height = this.Height;
 		    xleft = ((MainForm)this.Parent).GetTabCtrlWidth();
 		    yPos = 0;
-		    mCtrl3.Bounds = new Rectangle(xleft, yPos, width, height);
-		    mCtrl3.BorderStyle = BorderStyle.None;
+		    mGraph.Bounds = new Rectangle(xleft, yPos, width, height);
+		    mGraph.BorderStyle = BorderStyle.None;
 
 		    // Runs after the list is sized because the second graph's width is derived from
-		    // mCtrl.Width.
-		    MoveCtrlPos2();
+		    // mMeasureList.Width.
+		    MoveDualGraphPos();
 
 		}
 
@@ -241,8 +241,8 @@ namespace DS10
 		/// </summary>
 		public void UpDateListView()
 		{
-			mCtrl.UpDateListView();
-			mCtrl3.UpDateListView();
+			mMeasureList.UpDateListView();
+			mGraph.UpDateListView();
 		}
 
 		/// <summary> 

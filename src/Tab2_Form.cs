@@ -10,8 +10,8 @@ namespace DS10
 	/// </summary>
 	public class Tab2_Form : System.Windows.Forms.Form
 	{
-		private SetJudgmentValue_UserControl mCtrl;
-		private GraphSettings_UserControl mCtrl2;
+		private SetJudgmentValue_UserControl mJudgmentValue;
+		private GraphSettings_UserControl mGraphSettings;
 		private System.ComponentModel.IContainer components = null;
 
 		public Tab2_Form()
@@ -32,17 +32,17 @@ namespace DS10
 			MoveCtrlPos();
 
 			// Values read from a data file since the last visit show here.
-			mCtrl.UpDateListView();
-			mCtrl.UpdateListViewSize(mCtrl.Width - 20, mCtrl.Height);
+			mJudgmentValue.UpDateListView();
+			mJudgmentValue.UpdateListViewSize(mJudgmentValue.Width - 20, mJudgmentValue.Height);
 		}
 
 		private void MakeUserCtrl()
 		{
-			mCtrl = new SetJudgmentValue_UserControl();
-			this.Controls.Add(mCtrl);
+			mJudgmentValue = new SetJudgmentValue_UserControl();
+			this.Controls.Add(mJudgmentValue);
 
-			mCtrl2 = new GraphSettings_UserControl();
-			this.Controls.Add(mCtrl2);
+			mGraphSettings = new GraphSettings_UserControl();
+			this.Controls.Add(mGraphSettings);
 		}
 
 		private void MoveCtrlPos()
@@ -55,11 +55,11 @@ namespace DS10
 			int height = 160;
 
 			// judgement values
-			mCtrl.Bounds = new Rectangle(xPos, yPos, width, height);
+			mJudgmentValue.Bounds = new Rectangle(xPos, yPos, width, height);
 
 			// graph settings
 			yPos += height + space;
-			mCtrl2.Bounds = new Rectangle(xPos, yPos, 300, 140);
+			mGraphSettings.Bounds = new Rectangle(xPos, yPos, 300, 140);
 		}
 
 		/// <summary> 

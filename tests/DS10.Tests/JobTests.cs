@@ -243,18 +243,18 @@ namespace DS10.Tests
                 Axis x = ui.Do(() => chart.ChartAreas[0].AxisX), y = ui.Do(() => chart.ChartAreas[0].AxisY);
                 Point p = ui.Do(() => new Point((int)Math.Round(x.ValueToPixelPosition(30)), (int)Math.Round(y.ValueToPixelPosition(100))));
 
-                ui.Do(() => Ui.Call(graph, "contextMenuStrip_SubMenu3Click", null, EventArgs.Empty));
+                ui.Do(() => Ui.Call(graph, "contextMenuStrip_CrossLineClick", null, EventArgs.Empty));
                 ui.Do(() => Ui.Call(chart, "OnMouseMove", new MouseEventArgs(MouseButtons.None, 0, p.X, p.Y, 0)));
                 string status = ui.Do(() => ui.Find<StatusStrip>("statusStrip1", graph).Items[4].Text);
                 Assert.Equal(string.Format(Resources.Graph_Msg1, y.PixelPositionToValue(p.Y), x.PixelPositionToValue(p.X)), status);
                 Assert.Equal(p, (Point)Ui.Field(graph, "mPoint"));
 
-                ui.Do(() => Ui.Call(graph, "contextMenuStrip_SubMenu1Click", null, EventArgs.Empty));
+                ui.Do(() => Ui.Call(graph, "contextMenuStrip_ZoomClick", null, EventArgs.Empty));
                 Assert.True(ui.Do(() => x.ScaleView.Zoomable && chart.ChartAreas[0].CursorX.IsUserSelectionEnabled));
-                ui.Do(() => Ui.Call(graph, "contextMenuStrip_SubMenu1Click", null, EventArgs.Empty));
+                ui.Do(() => Ui.Call(graph, "contextMenuStrip_ZoomClick", null, EventArgs.Empty));
                 Assert.False(ui.Do(() => x.ScaleView.Zoomable));
 
-                ui.Do(() => Ui.Call(graph, "contextMenuStrip_SubMenu2Click", null, EventArgs.Empty));
+                ui.Do(() => Ui.Call(graph, "contextMenuStrip_AutoScaleClick", null, EventArgs.Empty));
                 Assert.Equal(new[] { 300.0, 350.0 }, ui.Do(() => new[] { x.Maximum, y.Maximum }));
                 DS10Constants.SetGraphAuto(true);
 
@@ -462,7 +462,7 @@ namespace DS10.Tests
             {
                 Assert.Equal(120, DS10Constants.GetGraphMaxX());
                 Assert.True(DS10Constants.IsPrintPreview());
-                Assert.False(DS10Constants.isNGDsiplay());
+                Assert.False(DS10Constants.isNGDisplay());
                 ui.Tab(Resources.TabCtrl_Tab2);
                 Assert.Equal(250m, ui.Do(() => ui.Find<NumericUpDown>("numericUpDown_YAxis").Value));
                 ui.Do(() => { ui.Find<NumericUpDown>("numericUpDown_XAxis").Value = 300; ui.Find<NumericUpDown>("numericUpDown_YAxis").Value = 350; });
