@@ -100,17 +100,17 @@ namespace DS10
 
         public void GetRangeType(System.Collections.ArrayList arrayList)
         {
-            mAnalyzeFileIO.getRangeTypeFormAnalyzeSetTbl(arrayList);
+            mAnalyzeFileIO.getRangeTypeFromAnalyzeSetTbl(arrayList);
         }
 
         public void GetUnit(System.Collections.ArrayList arrayList)
         {
-            mAnalyzeFileIO.getUnitFormAnalyzeSetTbl(arrayList);
+            mAnalyzeFileIO.getUnitFromAnalyzeSetTbl(arrayList);
         }
 
         public void GetTitle(System.Collections.ArrayList arrayList)
         {
-            mAnalyzeFileIO.getTitleFormAnalyzeSetTbl(arrayList);
+            mAnalyzeFileIO.getTitleFromAnalyzeSetTbl(arrayList);
         }
         public void SetValue(int index, string data)
         {

@@ -104,16 +104,16 @@ namespace DS10
             int type = DS10Constants.getStringToInt(row[(int)ANALYZE_SET_TBL_POS.RangeType].ToString());
 
             bool judgement = true;
-            if (DS10Constants.RENGE_TYPE_PM == type)
+            if (DS10Constants.RANGE_TYPE_PM == type)
             {
                 judgement = IsPlusMinusJudgement(judge, v, range);
                     
             }
-            else if (DS10Constants.RENGE_TYPE_MAX == type)
+            else if (DS10Constants.RANGE_TYPE_MAX == type)
             {
                 judgement = IsMaxJudgement(judge, v);
             }
-            else if (DS10Constants.RENGE_TYPE_MIN == type)
+            else if (DS10Constants.RANGE_TYPE_MIN == type)
             {
                 judgement = IsMinJudgement(judge, v);
             }
@@ -360,7 +360,7 @@ namespace DS10
         public void getRangeFromAnalyzeSetTbl(ArrayList arrayList)
         {
             arrayList.Clear();
-            string plus_minus = DS10Constants.RENGE_TYPE_PM.ToString();
+            string plus_minus = DS10Constants.RANGE_TYPE_PM.ToString();
             foreach (DataRow d in mAnalyzeTbl.Rows)
             {
                 if (plus_minus.Equals(d[(int)ANALYZE_SET_TBL_POS.RangeType].ToString()))
@@ -404,29 +404,29 @@ namespace DS10
                 range = DS10Constants.getStringToDouble(r[i].ToString());
                 type = DS10Constants.getStringToInt(t[i].ToString());
                 string str;
-                if (DS10Constants.RENGE_TYPE_PM == type)
+                if (DS10Constants.RANGE_TYPE_PM == type)
                 {
                     // Value 230.0 with Range 5.0 gives "225 - 235", formatted with the current
                     // culture.
                     str = string.Format("{0} - {1}", val - range, val + range);
                     arrayList.Add(str);
                 }
-                else if (DS10Constants.RENGE_TYPE_MAX == type)
+                else if (DS10Constants.RANGE_TYPE_MAX == type)
                 {
-                    str = Properties.Resources.RENGE_TYPE_MAX_STR +
+                    str = Properties.Resources.RANGE_TYPE_MAX_STR +
                                              string.Format("{0}", val);
                     arrayList.Add(str);
                 }
-                else if (DS10Constants.RENGE_TYPE_MIN == type)
+                else if (DS10Constants.RANGE_TYPE_MIN == type)
                 {
-                    str = Properties.Resources.RENGE_TYPE_MIN_STR +
+                    str = Properties.Resources.RANGE_TYPE_MIN_STR +
                                               string.Format("{0}", val);
                     arrayList.Add(str);
                 }
             }
         }
 
-        public void getTitleFormAnalyzeSetTbl(ArrayList arrayList)
+        public void getTitleFromAnalyzeSetTbl(ArrayList arrayList)
         {
             arrayList.Clear();
             foreach (DataRow d in mAnalyzeTbl.Rows)
@@ -435,7 +435,7 @@ namespace DS10
             }
         }
 
-        public void getRangeTypeFormAnalyzeSetTbl(ArrayList arrayList)
+        public void getRangeTypeFromAnalyzeSetTbl(ArrayList arrayList)
         {
             arrayList.Clear();
             foreach (DataRow d in mAnalyzeTbl.Rows)
@@ -445,7 +445,7 @@ namespace DS10
             }
         }
 
-        public void getUnitFormAnalyzeSetTbl(ArrayList arrayList)
+        public void getUnitFromAnalyzeSetTbl(ArrayList arrayList)
         {
             arrayList.Clear();
             foreach (DataRow d in mAnalyzeTbl.Rows)

@@ -88,9 +88,9 @@ namespace DS10
 		/// Range types are stored as their decimal strings "0", "1" and "2"; GetRangeTypeStr maps
 		/// them back to labels.
 		/// </summary>
-		public const int RENGE_TYPE_PM = 0;
-		public const int RENGE_TYPE_MAX = 1;
-		public const int RENGE_TYPE_MIN = 2;
+		public const int RANGE_TYPE_PM = 0;
+		public const int RANGE_TYPE_MAX = 1;
+		public const int RANGE_TYPE_MIN = 2;
 
 		/// <summary>
 		/// Auto scale is 0 and manual 1, so a zero in the INI file means auto.
@@ -471,15 +471,15 @@ namespace DS10
 		{
 			// Anything other than "1" or "2", including an empty string, maps to the plus/minus
 			// label.
-			if (rangeType.Equals("" + RENGE_TYPE_MAX))
+			if (rangeType.Equals("" + RANGE_TYPE_MAX))
 			{
-				return Properties.Resources.RENGE_TYPE_MAX_STR;
+				return Properties.Resources.RANGE_TYPE_MAX_STR;
 			}
-			else if (rangeType.Equals("" + RENGE_TYPE_MIN))
+			else if (rangeType.Equals("" + RANGE_TYPE_MIN))
 			{
-				return Properties.Resources.RENGE_TYPE_MIN_STR;
+				return Properties.Resources.RANGE_TYPE_MIN_STR;
 			}
-			return Properties.Resources.RENGE_TYPE_PM_STR;
+			return Properties.Resources.RANGE_TYPE_PM_STR;
 		}
 
 		public static string getFormatUnit(int type)

@@ -31,9 +31,9 @@ namespace DS10
         {
             // The order plus/minus, maximum, minimum matches range types 0, 1 and 2 used when
             // judging.
-            Items.Add(Properties.Resources.RENGE_TYPE_PM_STR);
-            Items.Add(Properties.Resources.RENGE_TYPE_MAX_STR);
-            Items.Add(Properties.Resources.RENGE_TYPE_MIN_STR);
+            Items.Add(Properties.Resources.RANGE_TYPE_PM_STR);
+            Items.Add(Properties.Resources.RANGE_TYPE_MAX_STR);
+            Items.Add(Properties.Resources.RANGE_TYPE_MIN_STR);
 
 
             args.index = item.Index;

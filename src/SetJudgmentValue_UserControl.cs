@@ -241,7 +241,7 @@ namespace DS10
 
         /// <summary>
         /// Text that matches none of the three localised range-type strings is stored as
-        /// RENGE_TYPE_PM, since changeRangeType starts at 0.
+        /// RANGE_TYPE_PM, since changeRangeType starts at 0.
         /// </summary>
         private void input_FinishInputComboBox(object sender, ListViewInputComboBox.InputComboBoxEventArgs e)
         {
@@ -256,19 +256,19 @@ namespace DS10
             if (3 == Col)
             {
                 bool isRangeValueChangeCheck = false;
-                if (str.Equals(Properties.Resources.RENGE_TYPE_PM_STR))
+                if (str.Equals(Properties.Resources.RANGE_TYPE_PM_STR))
                 {
-                    changeRangeType = DS10Constants.RENGE_TYPE_PM;
+                    changeRangeType = DS10Constants.RANGE_TYPE_PM;
                     isRangeValueChangeCheck = false;
                 }
-                else if (str.Equals(Properties.Resources.RENGE_TYPE_MAX_STR))
+                else if (str.Equals(Properties.Resources.RANGE_TYPE_MAX_STR))
                 {
-                    changeRangeType = DS10Constants.RENGE_TYPE_MAX;
+                    changeRangeType = DS10Constants.RANGE_TYPE_MAX;
                     isRangeValueChangeCheck = true;
                 }
-                else if (str.Equals(Properties.Resources.RENGE_TYPE_MIN_STR))
+                else if (str.Equals(Properties.Resources.RANGE_TYPE_MIN_STR))
                 {
-                    changeRangeType = DS10Constants.RENGE_TYPE_MIN;
+                    changeRangeType = DS10Constants.RANGE_TYPE_MIN;
                     isRangeValueChangeCheck = true;
                 }
 

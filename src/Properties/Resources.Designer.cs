@@ -532,27 +532,27 @@ namespace DS10.Properties {
         /// <summary>
         ///   Looks up a localized string similar to Max .
         /// </summary>
-        internal static string RENGE_TYPE_MAX_STR {
+        internal static string RANGE_TYPE_MAX_STR {
             get {
-                return ResourceManager.GetString("RENGE_TYPE_MAX_STR", resourceCulture);
+                return ResourceManager.GetString("RANGE_TYPE_MAX_STR", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to Min .
         /// </summary>
-        internal static string RENGE_TYPE_MIN_STR {
+        internal static string RANGE_TYPE_MIN_STR {
             get {
-                return ResourceManager.GetString("RENGE_TYPE_MIN_STR", resourceCulture);
+                return ResourceManager.GetString("RANGE_TYPE_MIN_STR", resourceCulture);
             }
         }
         
         /// <summary>
         ///   Looks up a localized string similar to ±.
         /// </summary>
-        internal static string RENGE_TYPE_PM_STR {
+        internal static string RANGE_TYPE_PM_STR {
             get {
-                return ResourceManager.GetString("RENGE_TYPE_PM_STR", resourceCulture);
+                return ResourceManager.GetString("RANGE_TYPE_PM_STR", resourceCulture);
             }
         }
         

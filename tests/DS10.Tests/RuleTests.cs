@@ -72,18 +72,18 @@ namespace DS10.Tests
                 ListView values = ui.List("SetJudgmentValue_UserControl");
                 JobTests.ClickCell(ui, 0, 3);
                 ComboBox combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
-                ui.Do(() => combo.SelectedIndex = DS10Constants.RENGE_TYPE_MAX);
-                Assert.Equal(new[] { "160.0", "0.0", Resources.RENGE_TYPE_MAX_STR }, ui.Rows(values)[0].Skip(1).ToArray());
+                ui.Do(() => combo.SelectedIndex = DS10Constants.RANGE_TYPE_MAX);
+                Assert.Equal(new[] { "160.0", "0.0", Resources.RANGE_TYPE_MAX_STR }, ui.Rows(values)[0].Skip(1).ToArray());
                 // Escape keeps the row's type.
                 JobTests.ClickCell(ui, 0, 3);
                 combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
                 ui.Do(() => Ui.Call(combo, "OnKeyDown", new KeyEventArgs(Keys.Escape)));
-                Assert.Equal(Resources.RENGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
+                Assert.Equal(Resources.RANGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
                 // The combo starts at the row's type, so leaving it keeps that type.
                 JobTests.ClickCell(ui, 0, 3);
                 combo = ui.Do(() => values.Controls.OfType<ListViewInputComboBox>().Last(b => b.Visible));
                 ui.Do(() => Ui.Call(combo, "OnLostFocus", EventArgs.Empty));
-                Assert.Equal(Resources.RENGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
+                Assert.Equal(Resources.RANGE_TYPE_MAX_STR, ui.Rows(values)[0][3]);
                 Assert.True(item.IsJudgement(0, "160.0"));
                 Assert.False(item.IsJudgement(0, "160.1"));
                 item.SetRangeType(0, "2");
@@ -93,7 +93,7 @@ namespace DS10.Tests
                 DS10Constants.SetNGDisplay(false);
                 ui.Tab(Resources.TabCtrl_Tab1);
                 ListView list = ui.List("MeasureListView_UserControl");
-                Assert.Equal(Resources.RENGE_TYPE_MIN_STR + "160", ui.Rows(list)[1][2]);
+                Assert.Equal(Resources.RANGE_TYPE_MIN_STR + "160", ui.Rows(list)[1][2]);
                 Assert.NotEqual(Color.Red, ui.Do(() => list.Items[1].SubItems[1].ForeColor));
                 Assert.False(item.IsJudgementOkAll());
                 DS10Constants.SetNGDisplay(true);
