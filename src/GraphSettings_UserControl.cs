@@ -36,7 +36,7 @@ namespace DS10
 		/// Checked is set from IS_DUAL_GRAPH_USE here. Setting Checked in code does not raise
 		/// Click, so this stores nothing back.
 		/// </summary>
-		private void Graph_Settings_UserControl_Load(object sender, System.EventArgs e)
+		private void GraphSettings_UserControl_Load(object sender, System.EventArgs e)
 		{
 			InitDualGraph();
 		}
@@ -308,7 +308,7 @@ namespace DS10
       this.Controls.Add(this.label_XAxis);
       this.Controls.Add(this.label_Title1);
       this.Name = "GraphSettings_UserControl";
-      this.Load += new System.EventHandler(this.Graph_Settings_UserControl_Load);
+      this.Load += new System.EventHandler(this.GraphSettings_UserControl_Load);
       ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_XAxis)).EndInit();
       ((System.ComponentModel.ISupportInitialize)(this.numericUpDown_YAxis)).EndInit();
       this.ResumeLayout(false);

@@ -40,7 +40,7 @@ namespace DS10
             InitListItem();
         }
 
-        private void SetJudgmentValue_UserControl1_Load(object sender, System.EventArgs e)
+        private void SetJudgmentValue_UserControl_Load(object sender, System.EventArgs e)
         {
             MakeListView();
         }
@@ -451,7 +451,7 @@ namespace DS10
             this.Controls.Add(this.label1);
             this.Name = "SetJudgmentValue_UserControl";
             this.Size = new System.Drawing.Size(428, 158);
-            this.Load += new System.EventHandler(this.SetJudgmentValue_UserControl1_Load);
+            this.Load += new System.EventHandler(this.SetJudgmentValue_UserControl_Load);
             this.ResumeLayout(false);
             this.PerformLayout();
         }
